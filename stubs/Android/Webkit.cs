@@ -1,0 +1,82 @@
+// Stand-in for the Android platform: Android.Webkit. The WebView keeps the page it is given and its JavaScript
+// interface objects; it runs no script (the device's `js` command calls the interfaces as the page would).
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Text.RegularExpressions;
+using Android.Content;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Webkit
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    public sealed class JavascriptInterfaceAttribute : Attribute
+    {
+    }
+
+    public class WebSettings : Java.Lang.Object
+    {
+        internal WebSettings()
+        {
+        }
+
+        public bool JavaScriptEnabled { get; set; }
+
+        public string DefaultTextEncodingName { get; set; }
+    }
+
+    public class WebView : ViewGroup
+    {
+        internal readonly Dictionary<string, Java.Lang.Object> Interfaces = new Dictionary<string, Java.Lang.Object>();
+
+        public WebView(Context context) : base(context)
+        {
+        }
+
+        public WebView(Context context, IAttributeSet attrs) : base(context, attrs)
+        {
+        }
+
+        public WebSettings Settings { get; } = new WebSettings();
+
+        internal string Html { get; private set; }
+
+        internal string Url { get; private set; }
+
+        public void AddJavascriptInterface(Java.Lang.Object @object, string name)
+        {
+            Interfaces[name] = @object;
+        }
+
+        public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
+        {
+            Url = baseUrl;
+            Html = data;
+        }
+
+        public void LoadData(string data, string mimeType, string encoding)
+        {
+            Url = null;
+            Html = data;
+        }
+
+        public void LoadUrl(string url)
+        {
+            Url = url;
+            Html = null;
+        }
+
+        internal override string Describe()
+        {
+            if (Html == null)
+            {
+                return Url ?? "";
+            }
+            var text = Regex.Replace(Html, @"<(script|style)[^>]*>.*?</\1>", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            text = Regex.Replace(text, @"<[^>]+>", " ");
+            text = WebUtility.HtmlDecode(text);
+            return Regex.Replace(text, @"\s+", " ").Trim();
+        }
+    }
+}
