@@ -1,0 +1,8 @@
+namespace LanteMex.Core
+{
+    public enum FeedType
+    {
+        Rss,
+        Atom
+    }
+}
