@@ -5,6 +5,20 @@ namespace LanteMex {
 	
     public partial class Resource {
         
+        public class Array {
+            
+            public const int listmode_items_array = 2131558400;
+            
+            static Array()
+            {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Array()
+            {
+            }
+        }
+        
         public class Drawable {
             
             public const int abc_ab_share_pack_mtrl_alpha = 2130837504;
@@ -291,6 +305,8 @@ namespace LanteMex {
         
         public class Id {
             
+            public const int ArticleFragment = 2131165375;
+            
             public const int action0 = 2131165333;
             
             public const int action_bar = 2131165260;
@@ -315,6 +331,8 @@ namespace LanteMex {
             
             public const int action_divider = 2131165337;
             
+            public const int action_feed_digester = 2131165376;
+            
             public const int action_image = 2131165331;
             
             public const int action_menu_divider = 2131165187;
@@ -326,6 +344,8 @@ namespace LanteMex {
             public const int action_mode_bar_stub = 2131165256;
             
             public const int action_mode_close_button = 2131165227;
+            
+            public const int action_save_feed_detail = 2131165377;
             
             public const int action_text = 2131165332;
             
@@ -349,6 +369,8 @@ namespace LanteMex {
             
             public const int articleFragment = 2131165287;
             
+            public const int articleLifeTimeSpinner = 2131165378;
+            
             public const int article_download_video = 2131165318;
             
             public const int article_publish_date = 2131165315;
@@ -367,6 +389,8 @@ namespace LanteMex {
             
             public const int bottom = 2131165219;
             
+            public const int btnAddCategory = 2131165379;
+            
             public const int btn_add_feed_category = 2131165289;
             
             public const int btn_select_template = 2131165293;
@@ -377,11 +401,19 @@ namespace LanteMex {
             
             public const int categoryList = 2131165299;
             
+            public const int categorySpinner = 2131165380;
+            
             public const int checkbox = 2131165251;
+            
+            public const int checkbox_recommended_feed = 2131165381;
+            
+            public const int chkSmartDigest = 2131165382;
             
             public const int chronometer = 2131165342;
             
             public const int collapseActionView = 2131165215;
+            
+            public const int container = 2131165383;
             
             public const int contentPanel = 2131165238;
             
@@ -399,7 +431,11 @@ namespace LanteMex {
             
             public const int disableHome = 2131165197;
             
+            public const int displayTemplateEditText = 2131165384;
+            
             public const int divider = 2131165308;
+            
+            public const int downloadLimitSpinner = 2131165385;
             
             public const int download_view_progress = 2131165355;
             
@@ -416,6 +452,22 @@ namespace LanteMex {
             public const int expand_activities_button = 2131165229;
             
             public const int expanded_menu = 2131165250;
+            
+            public const int fd_edittext_content_pattern = 2131165386;
+            
+            public const int fd_edittext_description = 2131165387;
+            
+            public const int fd_edittext_image_caption_pattern = 2131165388;
+            
+            public const int fd_edittext_image_url_pattern = 2131165389;
+            
+            public const int fd_edittext_name = 2131165390;
+            
+            public const int fd_edittext_user_agent = 2131165391;
+            
+            public const int fd_spinner_encoding = 2131165392;
+            
+            public const int fd_spinner_user_agent = 2131165393;
             
             public const int feedList = 2131165300;
             
@@ -477,7 +529,17 @@ namespace LanteMex {
             
             public const int listMode = 2131165194;
             
+            public const int listModeSpinner = 2131165394;
+            
             public const int list_item = 2131165232;
+            
+            public const int list_view_image_feed_thumb = 2131165395;
+            
+            public const int list_view_recommended_feed_categories = 2131165396;
+            
+            public const int list_view_recommended_feeds = 2131165397;
+            
+            public const int mVersionText = 2131165398;
             
             public const int main_layout = 2131165322;
             
@@ -509,6 +571,8 @@ namespace LanteMex {
             
             public const int menu_increase_title_font_size = 2131165359;
             
+            public const int menu_newfeed = 2131165399;
+            
             public const int menu_night_node = 2131165363;
             
             public const int menu_push_to_kindle = 2131165373;
@@ -523,9 +587,13 @@ namespace LanteMex {
             
             public const int menu_theme_color = 2131165372;
             
+            public const int menuitem_save = 2131165400;
+            
             public const int middle = 2131165213;
             
             public const int multiply = 2131165205;
+            
+            public const int nameEditText = 2131165401;
             
             public const int never = 2131165217;
             
@@ -579,6 +647,8 @@ namespace LanteMex {
             
             public const int search_voice_btn = 2131165273;
             
+            public const int selectTemplateButton = 2131165402;
+            
             public const int select_dialog_listview = 2131165274;
             
             public const int shortcut = 2131165252;
@@ -631,6 +701,8 @@ namespace LanteMex {
             
             public const int textView4 = 2131165284;
             
+            public const int text_view_recommended_feed_title = 2131165403;
+            
             public const int thumbImage = 2131165309;
             
             public const int time = 2131165341;
@@ -663,11 +735,15 @@ namespace LanteMex {
             
             public const int up = 2131165193;
             
+            public const int urlEditText = 2131165404;
+            
             public const int useLogo = 2131165203;
             
             public const int version = 2131165302;
             
             public const int viewPager = 2131165304;
+            
+            public const int webView = 2131165405;
             
             public const int withText = 2131165218;
             
@@ -759,6 +835,20 @@ namespace LanteMex {
             
             public const int abc_select_dialog_material = 2130903066;
             
+            public const int acitivty_recommended_feed = 2130903111;
+            
+            public const int acitivty_settings = 2130903112;
+            
+            public const int activity_digester_detail = 2130903113;
+            
+            public const int ActSplashScreen = 2130903114;
+            
+            public const int AddOrEditFeed = 2130903115;
+            
+            public const int ArticleContent = 2130903116;
+            
+            public const int ArticleContentNo = 2130903117;
+            
             public const int at_ui_digester_detail = 2130903067;
             
             public const int at_ui_digester_list = 2130903068;
@@ -778,6 +868,14 @@ namespace LanteMex {
             public const int at_ui_splash = 2130903075;
             
             public const int dialog_mdcolors_dialog = 2130903076;
+            
+            public const int DigestersLayout = 2130903118;
+            
+            public const int DigestersRowLayout = 2130903119;
+            
+            public const int FeedAndDigestersLayout = 2130903120;
+            
+            public const int FeedAndDigestersRowLayout = 2130903121;
             
             public const int fm_ui_feed_content = 2130903077;
             
@@ -845,6 +943,10 @@ namespace LanteMex {
             
             public const int toolbar = 2130903109;
             
+            public const int view_recommended_feed_categories_cell = 2130903122;
+            
+            public const int view_recommended_feed_cell = 2130903123;
+            
             public const int view_refresh_feeds = 2130903110;
             
             static Layout()
@@ -859,6 +961,8 @@ namespace LanteMex {
         
         public class Menu {
             
+            public const int ListOptions = 2131623941;
+            
             public const int menu_digester_detail = 2131623936;
             
             public const int menu_digester_list = 2131623937;
@@ -869,12 +973,168 @@ namespace LanteMex {
             
             public const int menu_main = 2131623940;
             
+            public const int saveFeedDetail = 2131623942;
+            
+            public const int taskbar_add_edit = 2131623943;
+            
             static Menu()
             {
                 global::Android.Runtime.ResourceIdManager.UpdateIdValues();
             }
             
             private Menu()
+            {
+            }
+        }
+        
+        public class Styleable {
+            
+            public static int[] ActionBar = new int[] {
+                    2130771973, 2130771975, 2130771976, 2130771977, 2130771978, 2130771979, 2130771980, 2130771981,
+                    2130771982, 2130771983, 2130771984, 2130771985, 2130771986, 2130771987, 2130771988, 2130771989,
+                    2130771990, 2130771991, 2130771992, 2130771993, 2130771994, 2130771995, 2130771996, 2130771997,
+                    2130771998, 2130771999, 2130772000, 2130772001, 2130772063};
+            
+            public static int[] ActionBarLayout = new int[] {
+                    16842752};
+            
+            public static int[] ActionMenuItemView = new int[] {
+                    16842753};
+            
+            public static int[] ActionMenuView = new int[0];
+            
+            public static int[] ActionMode = new int[] {
+                    2130771973, 2130771979, 2130771980, 2130771984, 2130771986, 2130772002};
+            
+            public static int[] ActivityChooserView = new int[] {
+                    2130772003, 2130772004};
+            
+            public static int[] AlertDialog = new int[] {
+                    16842794, 2130772005, 2130772006, 2130772007, 2130772008, 2130772009, 2130772010};
+            
+            public static int[] AppCompatImageView = new int[] {
+                    16842754, 2130772011};
+            
+            public static int[] AppCompatSeekBar = new int[] {
+                    16842786, 2130772012, 2130772013, 2130772014};
+            
+            public static int[] AppCompatTextHelper = new int[] {
+                    16842755, 16842768, 16842780, 16842790, 16842798, 16842805, 16842809};
+            
+            public static int[] AppCompatTextView = new int[] {
+                    16842755, 2130772015};
+            
+            public static int[] AppCompatTheme = new int[] {
+                    16842756, 16842769, 2130772016, 2130772017, 2130772018, 2130772019, 2130772020, 2130772021,
+                    2130772022, 2130772023, 2130772024, 2130772025, 2130772026, 2130772027, 2130772028, 2130772029,
+                    2130772030, 2130772031, 2130772032, 2130772033, 2130772034, 2130772035, 2130772036, 2130772037,
+                    2130772038, 2130772039, 2130772040, 2130772041, 2130772042, 2130772043, 2130772044, 2130772045,
+                    2130772046, 2130772047, 2130772048, 2130772049, 2130772050, 2130772051, 2130772052, 2130772053,
+                    2130772054, 2130772055, 2130772056, 2130772057, 2130772058, 2130772059, 2130772060, 2130772061,
+                    2130772062, 2130772063, 2130772064, 2130772065, 2130772066, 2130772067, 2130772068, 2130772069,
+                    2130772070, 2130772071, 2130772072, 2130772073, 2130772074, 2130772075, 2130772076, 2130772077,
+                    2130772078, 2130772079, 2130772080, 2130772081, 2130772082, 2130772083, 2130772084, 2130772085,
+                    2130772086, 2130772087, 2130772088, 2130772089, 2130772090, 2130772091, 2130772092, 2130772093,
+                    2130772094, 2130772095, 2130772096, 2130772097, 2130772098, 2130772099, 2130772100, 2130772101,
+                    2130772102, 2130772103, 2130772104, 2130772105, 2130772106, 2130772107, 2130772108, 2130772109,
+                    2130772110, 2130772111, 2130772112, 2130772113, 2130772114, 2130772115, 2130772116, 2130772117,
+                    2130772118, 2130772119, 2130772120, 2130772121, 2130772122, 2130772123, 2130772124, 2130772125,
+                    2130772126, 2130772127, 2130772128};
+            
+            public static int[] ButtonBarLayout = new int[] {
+                    2130772129};
+            
+            public static int[] ColorStateListItem = new int[] {
+                    16842757, 16842770, 2130772130};
+            
+            public static int[] CompoundButton = new int[] {
+                    16842758, 2130772131, 2130772132};
+            
+            public static int[] DrawerArrowToggle = new int[] {
+                    2130772133, 2130772134, 2130772135, 2130772136, 2130772137, 2130772138, 2130772139, 2130772140};
+            
+            public static int[] LinearLayoutCompat = new int[] {
+                    16842759, 16842771, 16842782, 16842792, 16842800, 2130771983, 2130772141, 2130772142,
+                    2130772143};
+            
+            public static int[] LinearLayoutCompat_Layout = new int[] {
+                    16842752, 16842767, 16842779, 16842789};
+            
+            public static int[] ListPopupWindow = new int[] {
+                    16842760, 16842773};
+            
+            public static int[] MenuGroup = new int[] {
+                    16842774, 16842783, 16842801, 16842807, 16842811, 16842814};
+            
+            public static int[] MenuItem = new int[] {
+                    16842761, 16842774, 16842783, 16842793, 16842801, 16842807, 16842811, 16842815,
+                    16842817, 16842819, 16842820, 16842821, 16842822, 2130772144, 2130772145, 2130772146,
+                    2130772147};
+            
+            public static int[] MenuView = new int[] {
+                    16842769, 16842781, 16842791, 16842799, 16842806, 16842810, 16842813, 2130772148,
+                    2130772149};
+            
+            public static int[] PopupWindow = new int[] {
+                    16842775, 16842784, 2130772150};
+            
+            public static int[] PopupWindowBackgroundState = new int[] {
+                    2130772151};
+            
+            public static int[] RecycleListView = new int[] {
+                    2130772152, 2130772153};
+            
+            public static int[] SearchView = new int[] {
+                    16842778, 16842788, 16842797, 16842804, 2130772154, 2130772155, 2130772156, 2130772157,
+                    2130772158, 2130772159, 2130772160, 2130772161, 2130772162, 2130772163, 2130772164, 2130772165,
+                    2130772166};
+            
+            public static int[] Spinner = new int[] {
+                    16842762, 16842775, 16842785, 16842795, 2130772001};
+            
+            public static int[] SwitchCompat = new int[] {
+                    16842763, 16842776, 16842786, 2130772167, 2130772168, 2130772169, 2130772170, 2130772171,
+                    2130772172, 2130772173, 2130772174, 2130772175, 2130772176, 2130772177};
+            
+            public static int[] TextAppearance = new int[] {
+                    16842764, 16842777, 16842787, 16842796, 16842803, 16842808, 16842812, 16842816,
+                    16842818, 2130772015};
+            
+            public static int[] Toolbar = new int[] {
+                    16842759, 16842772, 2130771975, 2130771978, 2130771982, 2130771994, 2130771995, 2130771996,
+                    2130771997, 2130771998, 2130771999, 2130772001, 2130772178, 2130772179, 2130772180, 2130772181,
+                    2130772182, 2130772183, 2130772184, 2130772185, 2130772186, 2130772187, 2130772188, 2130772189,
+                    2130772190, 2130772191, 2130772192, 2130772193, 2130772194};
+            
+            public static int[] View = new int[] {
+                    16842765, 16842778, 2130772195, 2130772196, 2130772197};
+            
+            public static int[] ViewBackgroundHelper = new int[] {
+                    16842766, 2130772198, 2130772199};
+            
+            public static int[] ViewStubCompat = new int[] {
+                    16842783, 16842794, 16842802};
+            
+            static Styleable()
+            {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Styleable()
+            {
+            }
+        }
+        
+        public class Xml {
+            
+            public const int preferences = 2131034112;
+            
+            static Xml()
+            {
+                global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+            }
+            
+            private Xml()
             {
             }
         }

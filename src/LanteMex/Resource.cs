@@ -6,11 +6,56 @@ namespace LanteMex {
 	public partial class Resource {
 
 		public class String {
+			// aapt resource value: 0x7f08014a
+			public const int Add = 2131231050;
+			
+			// aapt resource value: 0x7f08014b
+			public const int AddCategory = 2131231051;
+			
+			// aapt resource value: 0x7f08014c
+			public const int AddFeedTitle = 2131231052;
+			
 			// aapt resource value: 0x7f090022
 			public const int ApplicationName = 2131230754;
 			
+			// aapt resource value: 0x7f08014d
+			public const int DialogTitle_SelectTemplate = 2131231053;
+			
+			// aapt resource value: 0x7f08014e
+			public const int Edit = 2131231054;
+			
+			// aapt resource value: 0x7f08014f
+			public const int EditFeedTitle = 2131231055;
+			
+			// aapt resource value: 0x7f080150
+			public const int FeedCategoryNull = 2131231056;
+			
+			// aapt resource value: 0x7f080151
+			public const int FeedNameNull = 2131231057;
+			
+			// aapt resource value: 0x7f080152
+			public const int FeedSaveSuccessfully = 2131231058;
+			
+			// aapt resource value: 0x7f080153
+			public const int FeedUrlNull = 2131231059;
+			
 			// aapt resource value: 0x7f090021
 			public const int Hello = 2131230753;
+			
+			// aapt resource value: 0x7f080154
+			public const int PrefKindleEmailSummary = 2131231060;
+			
+			// aapt resource value: 0x7f080155
+			public const int PrefSmtpHostSummary = 2131231061;
+			
+			// aapt resource value: 0x7f080156
+			public const int PrefSmtpPasswordSummary = 2131231062;
+			
+			// aapt resource value: 0x7f080157
+			public const int PrefSmtpPortSummary = 2131231063;
+			
+			// aapt resource value: 0x7f080158
+			public const int PrefSmtpUserNameSummary = 2131231064;
 			
 			// aapt resource value: 0x7f090000
 			public const int abc_action_bar_home_description = 2131230720;
@@ -117,8 +162,14 @@ namespace LanteMex {
 			// aapt resource value: 0x7f09008e
 			public const int add_feed_search = 2131230862;
 			
+			// aapt resource value: 0x7f080159
+			public const int apiaccessneeded = 2131231065;
+			
 			// aapt resource value: 0x7f090066
 			public const int app_name_splash = 2131230822;
+			
+			// aapt resource value: 0x7f08015a
+			public const int app_preference_name = 2131231066;
 			
 			// aapt resource value: 0x7f09008c
 			public const int article_life_time = 2131230860;
@@ -165,6 +216,81 @@ namespace LanteMex {
 			// aapt resource value: 0x7f090140
 			public const int decrease_title_font_size = 2131231040;
 			
+			// aapt resource value: 0x7f08015b
+			public const int default_add_searched_word_to_wordbook = 2131231067;
+			
+			// aapt resource value: 0x7f08015c
+			public const int default_app_version = 2131231068;
+			
+			// aapt resource value: 0x7f08015d
+			public const int default_article_font = 2131231069;
+			
+			// aapt resource value: 0x7f08015e
+			public const int default_article_font_size = 2131231070;
+			
+			// aapt resource value: 0x7f08015f
+			public const int default_article_title_font_size = 2131231071;
+			
+			// aapt resource value: 0x7f080160
+			public const int default_download_over_wifi_only = 2131231072;
+			
+			// aapt resource value: 0x7f080161
+			public const int default_download_threads = 2131231073;
+			
+			// aapt resource value: 0x7f080162
+			public const int default_download_timeout = 2131231074;
+			
+			// aapt resource value: 0x7f080163
+			public const int default_enable_background_sync = 2131231075;
+			
+			// aapt resource value: 0x7f080164
+			public const int default_enable_download_image = 2131231076;
+			
+			// aapt resource value: 0x7f080165
+			public const int default_fullscreen_reading_mode = 2131231077;
+			
+			// aapt resource value: 0x7f080166
+			public const int default_has_virtual_navigation_bar = 2131231078;
+			
+			// aapt resource value: 0x7f080167
+			public const int default_landscape_mode = 2131231079;
+			
+			// aapt resource value: 0x7f080168
+			public const int default_last_archive_time = 2131231080;
+			
+			// aapt resource value: 0x7f080169
+			public const int default_last_read_feed_id = 2131231081;
+			
+			// aapt resource value: 0x7f08016a
+			public const int default_look_up_dictionary = 2131231082;
+			
+			// aapt resource value: 0x7f08016b
+			public const int default_night_reading_mode = 2131231083;
+			
+			// aapt resource value: 0x7f08016c
+			public const int default_play_video_with_system_player = 2131231084;
+			
+			// aapt resource value: 0x7f08016d
+			public const int default_show_animation_view_article = 2131231085;
+			
+			// aapt resource value: 0x7f08016e
+			public const int default_show_mdict_window_beside_word = 2131231086;
+			
+			// aapt resource value: 0x7f08016f
+			public const int default_sync_interval = 2131231087;
+			
+			// aapt resource value: 0x7f080170
+			public const int default_tts_locale = 2131231088;
+			
+			// aapt resource value: 0x7f080171
+			public const int default_tts_speech_rate = 2131231089;
+			
+			// aapt resource value: 0x7f080172
+			public const int default_upgrade_task_done = 2131231090;
+			
+			// aapt resource value: 0x7f080173
+			public const int delete = 2131231091;
+			
 			// aapt resource value: 0x7f090120
 			public const int description = 2131231008;
 			
@@ -206,6 +332,9 @@ namespace LanteMex {
 			
 			// aapt resource value: 0x7f09006f
 			public const int feed_category = 2131230831;
+			
+			// aapt resource value: 0x7f080174
+			public const int feed_delete_bymapping = 2131231092;
 			
 			// aapt resource value: 0x7f09006c
 			public const int feed_icon = 2131230828;
@@ -456,6 +585,9 @@ namespace LanteMex {
 			// aapt resource value: 0x7f090149
 			public const int need_permission_to_access_sdcard = 2131231049;
 			
+			// aapt resource value: 0x7f080175
+			public const int network_error = 2131231093;
+			
 			// aapt resource value: 0x7f090115
 			public const int no_data = 2131230997;
 			
@@ -464,6 +596,111 @@ namespace LanteMex {
 			
 			// aapt resource value: 0x7f090069
 			public const int ok = 2131230825;
+			
+			// aapt resource value: 0x7f080176
+			public const int pkey_add_searched_word_to_wordbook = 2131231094;
+			
+			// aapt resource value: 0x7f080177
+			public const int pkey_app_version = 2131231095;
+			
+			// aapt resource value: 0x7f080178
+			public const int pkey_article_font = 2131231096;
+			
+			// aapt resource value: 0x7f080179
+			public const int pkey_article_font_size = 2131231097;
+			
+			// aapt resource value: 0x7f08017a
+			public const int pkey_article_title_font_size = 2131231098;
+			
+			// aapt resource value: 0x7f08017b
+			public const int pkey_download_folder = 2131231099;
+			
+			// aapt resource value: 0x7f08017c
+			public const int pkey_download_over_wifi_only = 2131231100;
+			
+			// aapt resource value: 0x7f08017d
+			public const int pkey_download_threads = 2131231101;
+			
+			// aapt resource value: 0x7f08017e
+			public const int pkey_download_timeout = 2131231102;
+			
+			// aapt resource value: 0x7f08017f
+			public const int pkey_enable_background_sync = 2131231103;
+			
+			// aapt resource value: 0x7f080180
+			public const int pkey_enable_download_image = 2131231104;
+			
+			// aapt resource value: 0x7f080181
+			public const int pkey_first_launch = 2131231105;
+			
+			// aapt resource value: 0x7f080182
+			public const int pkey_fullscreen_reading_mode = 2131231106;
+			
+			// aapt resource value: 0x7f080183
+			public const int pkey_has_virtual_navigation_bar = 2131231107;
+			
+			// aapt resource value: 0x7f080184
+			public const int pkey_kindle_email = 2131231108;
+			
+			// aapt resource value: 0x7f080185
+			public const int pkey_landscape_mode = 2131231109;
+			
+			// aapt resource value: 0x7f080186
+			public const int pkey_last_archive_time = 2131231110;
+			
+			// aapt resource value: 0x7f080187
+			public const int pkey_last_load_time = 2131231111;
+			
+			// aapt resource value: 0x7f080188
+			public const int pkey_last_read_feed_id = 2131231112;
+			
+			// aapt resource value: 0x7f080189
+			public const int pkey_look_up_dictionary = 2131231113;
+			
+			// aapt resource value: 0x7f08018a
+			public const int pkey_night_reading_mode = 2131231114;
+			
+			// aapt resource value: 0x7f08018b
+			public const int pkey_play_video_with_system_player = 2131231115;
+			
+			// aapt resource value: 0x7f08018c
+			public const int pkey_show_animation_view_article = 2131231116;
+			
+			// aapt resource value: 0x7f08018d
+			public const int pkey_show_mdict_window_beside_word = 2131231117;
+			
+			// aapt resource value: 0x7f08018e
+			public const int pkey_smtp_host = 2131231118;
+			
+			// aapt resource value: 0x7f08018f
+			public const int pkey_smtp_password = 2131231119;
+			
+			// aapt resource value: 0x7f080190
+			public const int pkey_smtp_port = 2131231120;
+			
+			// aapt resource value: 0x7f080191
+			public const int pkey_smtp_secure = 2131231121;
+			
+			// aapt resource value: 0x7f080192
+			public const int pkey_smtp_username = 2131231122;
+			
+			// aapt resource value: 0x7f080193
+			public const int pkey_sync_inverval = 2131231123;
+			
+			// aapt resource value: 0x7f080194
+			public const int pkey_theme_color = 2131231124;
+			
+			// aapt resource value: 0x7f080195
+			public const int pkey_tts_locale = 2131231125;
+			
+			// aapt resource value: 0x7f080196
+			public const int pkey_tts_preferred_engine = 2131231126;
+			
+			// aapt resource value: 0x7f080197
+			public const int pkey_tts_speech_rate = 2131231127;
+			
+			// aapt resource value: 0x7f080198
+			public const int pkey_upgrade_task_done = 2131231128;
 			
 			// aapt resource value: 0x7f090148
 			public const int please_define_kindle_push_email = 2131231048;
@@ -942,6 +1179,9 @@ namespace LanteMex {
 			// aapt resource value: 0x7f090086
 			public const int restore = 2131230854;
 			
+			// aapt resource value: 0x7f080199
+			public const int saveSucceed = 2131231129;
+			
 			// aapt resource value: 0x7f090013
 			public const int search_menu_title = 2131230739;
 			
@@ -951,6 +1191,12 @@ namespace LanteMex {
 			// aapt resource value: 0x7f090145
 			public const int smart_digest = 2131231045;
 			
+			// aapt resource value: 0x7f08019a
+			public const int sorry_please_install_a_word_book_follow = 2131231130;
+			
+			// aapt resource value: 0x7f08019b
+			public const int sorry_please_install_dict_follow_app = 2131231131;
+			
 			// aapt resource value: 0x7f090014
 			public const int status_bar_notification_info_overflow = 2131230740;
 			
@@ -959,6 +1205,9 @@ namespace LanteMex {
 			
 			// aapt resource value: 0x7f090100
 			public const int string_version = 2131230976;
+			
+			// aapt resource value: 0x7f08019c
+			public const int system_feeds_cannot_modified = 2131231132;
 			
 			// aapt resource value: 0x7f090144
 			public const int theme_color = 2131231044;
