@@ -8,10 +8,8 @@ using Android.Runtime;
 using Android.Util;
 
 using LanteMex.Core;
-using LanteMex.Core.Common.Interfaces;
 using LanteMex.Core.Dal;
 using LanteMex.Core.Dal.Model;
-using LanteMex.Src.Base.Downloaders;
 using LanteMex.Src.Support.Database;
 using LanteMex.Src.Support.Utils;
 

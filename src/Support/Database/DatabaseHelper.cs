@@ -1,4 +1,3 @@
-using Android.Database.Sqlite;
 using Java.IO;
 using LanteMex.Core.Common;
 using LanteMex.Core.Common.Db;
@@ -111,7 +110,7 @@ namespace LanteMex.Src.Support.Database {
 						conn.Execute("DELETE FROM sqlite_sequence");
 					} else {
 						// Only the article id sequence restarts, so existing feed ids stay valid.
-						conn.Execute("DELETE FROM sqlite_sequence WHERE name = 'FeedContent'");
+						conn.Execute("DELETE FROM sqlite_sequence WHERE name = 'FeedContents'");
 					}
 
 

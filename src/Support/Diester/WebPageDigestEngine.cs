@@ -71,17 +71,17 @@ namespace LanteMex.Src.Support.Diester
             var content = new StringBuilder();
             var imageUrl = new StringBuilder();
             var imageDescription = new StringBuilder();
-            var userAgent = "";
+            string userAgent = null;
             var doc = new HtmlDocument();
-            var req = WebRequest.Create(new Uri(url)) as HttpWebRequest;
-            req.Timeout = 10000;
-            req.Method = "GET";
             foreach (var e in digesters)
             {
-                // The page is downloaded again only when the user agent changes, so consecutive
-                // patterns with the same agent share one parsed copy.
-                if (userAgent != e.UserAgent)
+                // The page is downloaded for the first pattern and again only when the user agent
+                // changes, so consecutive patterns with the same agent share one parsed copy.
+                if (userAgent != (e.UserAgent ?? ""))
                 {
+                    var req = WebRequest.Create(new Uri(url)) as HttpWebRequest;
+                    req.Timeout = 10000;
+                    req.Method = "GET";
                     req.UserAgent = e.UserAgent;
                     using (var stream = req.GetResponse().GetResponseStream())
                     {
@@ -95,7 +95,7 @@ namespace LanteMex.Src.Support.Diester
                                 break;
                         }
                     }
-                    userAgent = e.UserAgent;
+                    userAgent = e.UserAgent ?? "";
                 }
 
                 switch (e.DigestMethod)

@@ -39,11 +39,11 @@ namespace LanteMex.Src.Support.FeedResources
         /// <summary>
         /// 已完成加载的RSS数量
         /// </summary>
-        private int totalCompleted;
+        private volatile int totalCompleted;
         /// <summary>
         /// 加载完成的线程数
         /// </summary>
-        private int totalThreadCompleted;
+        private volatile int totalThreadCompleted;
         /// <summary>
         /// Sets the is loading.
         /// </summary>

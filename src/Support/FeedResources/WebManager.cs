@@ -14,8 +14,6 @@ using LanteMex.Src.Support.Diester;
 using System.Text;
 using LanteMex.Src.Base;
 using LanteMex.Src.Support.Utils;
-using LanteMex.Core.Apis.Sync;
-using LanteMex.Core.Dal.DataEntities;
 using SQLite;
 
 using System.Runtime.CompilerServices;
@@ -37,8 +35,8 @@ namespace LanteMex.Src.Support.FeedResources
         volatile bool success = false;
         int numErrors = 0;
         const int MAXIMUM_DOWNLAOD_THREAD = 10;
-        int totalCompleted;
-        int totalThreadCompleted;
+        volatile int totalCompleted;
+        volatile int totalThreadCompleted;
         object lockObj = new object();
         string downloadTag = "";
         /// <summary>
@@ -280,7 +278,10 @@ namespace LanteMex.Src.Support.FeedResources
             }
         }
 
-        void DownloadThumbnail(QueueItem item)
+        /// <summary>
+        /// Also called by the service for a thumbnail a client asks for (specific).
+        /// </summary>
+        public void DownloadThumbnail(QueueItem item, bool specific = false)
         {
             MediaDownloadResult downloadResult = new MediaDownloadResult();
             downloadResult.Success = false;
@@ -314,7 +315,7 @@ namespace LanteMex.Src.Support.FeedResources
                 // Success here means no exception was thrown; it does not mean a file was
                 // obtained.
                 downloadResult.Success = true;
-                resourceInterface.OnItemDownloadComplete(false, item.ItemId, item.Type, downloadResult);
+                resourceInterface.OnItemDownloadComplete(specific, item.ItemId, item.Type, downloadResult);
             }
             catch (Exception exception)
             {

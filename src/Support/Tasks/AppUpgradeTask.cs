@@ -52,6 +52,7 @@ namespace LanteMex.Src.Support.Tasks
                     if (!result.Success)
                         MessageBox.ShowToastMessage(result.Errormessage);
                 }
+                GlobalContext.Instance.AppSettings.PrefFirstLaunch = false;
             }
             catch (Exception ex)
             {
@@ -90,6 +91,12 @@ namespace LanteMex.Src.Support.Tasks
 
             //Temp
             folder = GlobalContext.Instance.TempFolder;
+            if (!System.IO.Directory.Exists(folder))
+            {
+                System.IO.Directory.CreateDirectory(folder);
+            }
+
+            folder = GlobalContext.Instance.DownloadTempFolder;
             if (!System.IO.Directory.Exists(folder))
             {
                 System.IO.Directory.CreateDirectory(folder);

@@ -72,7 +72,7 @@ namespace LanteMex.Src.Support.Tasks
 
                         // File cleanup must run before this delete, because the rows hold the
                         // thumbnail paths and html names needed to find the files.
-                        db.Execute("DELETE FROM Article WHERE FeedId = ? AND CreatedDate < ?", feed.Id, cutOffDate);
+                        db.Execute("DELETE FROM FeedContents WHERE FeedId = ? AND CreatedDate < ? AND IsFavorite = 0", feed.Id, cutOffDate);
                         
                         Dictionary<string, int> paraObject = new Dictionary<string, int>();
                         paraObject["FeedId"] = feed.Id;

@@ -8,7 +8,6 @@ using LanteMex.Core.Common;
 using LanteMex.Core.Common.Utils;
 using LanteMex.Core.Dal.Model;
 using LanteMex.Src.Base;
-using LanteMex.Src.Dal.Extension;
 using LanteMex.Src.Support.Database;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;

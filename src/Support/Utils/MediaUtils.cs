@@ -16,7 +16,7 @@ namespace LanteMex.Src.Support.Utils
 		/// </summary>
 		public static StringBuilder GetDisplayTempLate(Context context, string fileName)
 		{
-			var templatePath = Path.Combine (GlobalContext.Instance.AppFolder, fileName);
+			var templatePath = Path.Combine (GlobalContext.Instance.AppFolder, fileName.TrimStart ('/'));
 			if (File.Exists (templatePath)) {
 				return new StringBuilder (AppUtils.ReadTextFile (templatePath));
 

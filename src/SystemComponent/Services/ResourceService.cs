@@ -76,6 +76,8 @@ namespace LanteMex.Src.SystemComponent.Services
             // The receiver is registered for the same action used by StartService and the alarm
             // intent, so a broadcast also starts a load.
             RegisterReceiver(broadcastReceiver, new IntentFilter(ACTION_LOAD));
+            settingsChangedListener = new OnSharedPreferenceChangeListener(this);
+            GlobalContext.Instance.AppSettings.RegisterOnSharedPreferenceChangeListener(settingsChangedListener);
             UpdateSettings();
         }
 
@@ -164,10 +166,14 @@ namespace LanteMex.Src.SystemComponent.Services
                         DatabaseHelper.CloseConnection();
                     }
 
-                    // A failed or empty query starts no RSS load.
+                    // A failed or empty query starts no RSS load and ends the cycle at once.
                     if (feedList != null && feedList.Count > 0)
                     {
                         rssManager.Load(feedList);
+                    }
+                    else
+                    {
+                        OnFullLoadComplete(false);
                     }
 
                 }
@@ -277,7 +283,7 @@ namespace LanteMex.Src.SystemComponent.Services
         {
             bool enableService = false;
             AlarmManager alarms = GetSystemService(Context.AlarmService).JavaCast<AlarmManager>();
-            var intent = new Intent(ACTION_LOAD);
+            var intent = new Intent(this, typeof(ResourceService)).SetAction(ACTION_LOAD);
             // The request code, the action and UpdateCurrent stay fixed so that Cancel below
             // matches the same PendingIntent that was scheduled.
             var pending = PendingIntent.GetService(this, 0, intent, PendingIntentFlags.UpdateCurrent);
@@ -459,6 +465,7 @@ namespace LanteMex.Src.SystemComponent.Services
                             {
                                 feedContent.MediaContentUrl = item.MediaContentUrl.IfNullTrim();
                                 feedContent.MediaContentMimeType = item.MediaContentMimeType.IfNullTrim();
+                                feedContent.IsVideoContent = feedContent.MediaIsVideo;
                                 feedContent.IsMediaContentDownloaded = false;
 
                                 // An image attachment doubles as the thumbnail. The thumbnail is
@@ -490,7 +497,6 @@ namespace LanteMex.Src.SystemComponent.Services
                                 link.Length == 0 || //Set html downloaded to true if the link does not exist
                                (!link.ToLower().StartsWith("http://") && !link.ToLower().StartsWith("https://"))) //Set html downloaded to true if the link is not pointing to an http or https resource
                             {
-                                MediaUtils.SetFeedContentHtml(feedContent, feedContent.Description);
                                 feedContent.IsHtmlDownloaded = true;
                             }
                             else
@@ -546,6 +552,11 @@ namespace LanteMex.Src.SystemComponent.Services
                         // it to the 5th.
                         feed.LastFeedPublishDate = newPublishDate;
                         query.InsertAll(newContent.Distinct().ToList(), true);
+                        // Written after the insert, which gives each article the id its file is named by.
+                        foreach (var content in newContent.Where(x => x.IsHtmlDownloaded))
+                        {
+                            MediaUtils.SetFeedContentHtml(content, content.Description);
+                        }
                         query.Update(feed);
                         query.Commit();
                     }
@@ -737,7 +748,7 @@ namespace LanteMex.Src.SystemComponent.Services
                         MediaDownloadResult res2 = (MediaDownloadResult)download;
                         if (!res2.MediaLocalUrl.IsNullOrEmpty())
                         {
-                            feedContent.MediaContentUrl = res2.MediaLocalUrl.ToString();
+                            feedContent.LocalMediaContentUrl = res2.MediaLocalUrl.ToString();
                             feedContent.MediaContentSize = res2.MediaSize.IfNull(0);
                             feedContent.IsMediaContentDownloaded = true;
 
@@ -745,7 +756,7 @@ namespace LanteMex.Src.SystemComponent.Services
                             // serves as the thumbnail.
                             if (!feedContent.MediaIsVideo && !feedContent.MediaIsAudio)
                             {
-                                feedContent.ThumbnailUrl = res2.MediaLocalUrl.ToString();
+                                feedContent.LocalThumbnailUrl = res2.MediaLocalUrl.ToString();
                                 feedContent.ThumbnailSize = res2.MediaSize.IfNull(0);
                                 feedContent.IsThumbnailDownloaded = true;
                             }
@@ -932,22 +943,13 @@ namespace LanteMex.Src.SystemComponent.Services
             }
         }
 
-        private class OnSharedPreferenceChangeListener : ISharedPreferencesOnSharedPreferenceChangeListener
+        private class OnSharedPreferenceChangeListener : Java.Lang.Object, ISharedPreferencesOnSharedPreferenceChangeListener
         {
             ResourceService serviceInstance;
 
             public OnSharedPreferenceChangeListener(ResourceService service)
             {
                 serviceInstance = service;
-            }
-
-            public IntPtr Handle
-            {
-                get { return IntPtr.Zero; }
-            }
-
-            public void Dispose()
-            {
             }
 
             public void OnSharedPreferenceChanged(ISharedPreferences sharedPreferences, string key)

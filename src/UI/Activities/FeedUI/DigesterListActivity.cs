@@ -5,20 +5,15 @@ using System.Collections.Generic;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
-using Android.Database;
 using Android.OS;
 using Android.Net;
 using Android.Widget;
-using Android.Text.Format;
 using Android.Views;
 using Android.Support.V7.App;
-
-using LanteMex.Src.Utils;
 
 using SQLite;
 
 using LanteMex.Core.Common;
-using LanteMex.Src.UI.Views.Basic;
 using LanteMex.Src.UI.Widgets;
 using LanteMex.Core.Dal.Model;
 

@@ -5,18 +5,13 @@ using System.Linq;
 using Android.App;
 using Android.Content;
 using Android.Content.PM;
-using Android.Database;
 using Android.OS;
 using Android.Widget;
-using Android.Text.Format;
 using Android.Views;
 
-using LanteMex.Src.Utils;
 using Android.Content.Res;
-using Android.Text;
 
 using Android.Support.V4.App;
-using Android.Support.V4.View;
 using Android.Support.V7.Widget;
 
 using SQLite;

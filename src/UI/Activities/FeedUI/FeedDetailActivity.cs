@@ -303,21 +303,16 @@ namespace LanteMex.Src.UI.Activities.FeedUI
                 if (ExtendUtils.IsNullOrEmpty(name))
                 {
                     MessageBox.ShowWarningMessage(this, Resource.String.FeedNameNull);
-                    // This closes the connection early, and the finally block closes it again on
-                    // return.
-                    DatabaseHelper.CloseConnection();
                     return;
                 }
                 if (ExtendUtils.IsNullOrEmpty(url))
                 {
                     MessageBox.ShowWarningMessage(this, Resource.String.FeedUrlNull);
-                    DatabaseHelper.CloseConnection();
                     return;
                 }
                 if (ExtendUtils.IsNullOrEmpty(category))
                 {
                     MessageBox.ShowWarningMessage(this, Resource.String.FeedCategoryNull);
-                    DatabaseHelper.CloseConnection();
                     return;
                 }
                 // In add mode a new Feed is created here, so a save that fails validation creates
