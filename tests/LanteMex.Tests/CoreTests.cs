@@ -4,10 +4,7 @@ using System;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading.Tasks;
 using Xunit;
 
 namespace LanteMex.Tests
@@ -21,30 +18,10 @@ namespace LanteMex.Tests
         /// </summary>
         private static IFeed ReadServedFeed(byte[] body)
         {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-
-            using (var listener = new HttpListener())
+            using (var server = new LocalServer())
             {
-                listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-                listener.Start();
-                var server = Task.Run(() =>
-                {
-                    var context = listener.GetContext();
-                    context.Response.ContentType = "application/xml";
-                    context.Response.OutputStream.Write(body, 0, body.Length);
-                    context.Response.Close();
-                });
-                try
-                {
-                    return new HttpFeedFactory().CreateFeed(new Uri($"http://127.0.0.1:{port}/feed.xml"));
-                }
-                finally
-                {
-                    server.Wait(5000);
-                }
+                server.Add("/feed.xml", "application/xml", body);
+                return new HttpFeedFactory().CreateFeed(new Uri(server.Url + "feed.xml"));
             }
         }
 

@@ -2,14 +2,10 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading.Tasks;
-using Android.App;
 using Android.Content;
 using LanteMex.Core.Dal.Model;
 using LanteMex.Src.Base;
-using LanteMex.Src.Support.Database;
 using LanteMex.Src.Support.Utils;
 using LanteMex.Src.SystemComponent.Services;
 using LanteMex.Src.UI.Activities;
@@ -25,17 +21,10 @@ namespace LanteMex.Tests
     /// through the device as a person would. Each test starts from a booted app whose
     /// first-launch feeds are cleared away, so nothing leaves 127.0.0.1.
     /// </summary>
-    public class ScreenTests
+    public class ScreenTests : DeviceTest
     {
-        private readonly Device dev;
-
-        public ScreenTests()
+        public ScreenTests() : base("com.socialnmobile.colordict")
         {
-            dev = new Device(Path.Combine(Path.GetTempPath(), "lmx-screens-" + Guid.NewGuid().ToString("N")),
-                new[] { "com.socialnmobile.colordict" });
-            dev.Boot();
-            Run("dialog positive", "wait 1");
-            DatabaseHelper.ClearData(false);
         }
 
         [Fact]
@@ -66,14 +55,14 @@ namespace LanteMex.Tests
         [Fact]
         public void Refresh_FromMenuListsTheServedArticles()
         {
-            int port = FreePort();
-            string rss = "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>Local</title><link>http://127.0.0.1/</link><description>d</description>"
-                + "<item><title>Served one</title><link>http://127.0.0.1:" + port + "/1</link><description>One body</description><pubDate>Mon, 01 Jan 2024 10:00:00 GMT</pubDate></item>"
-                + "<item><title>Served two</title><link>http://127.0.0.1:" + port + "/2</link><description>Two body</description><pubDate>Tue, 02 Jan 2024 10:00:00 GMT</pubDate></item>"
-                + "</channel></rss>";
-            using (var listener = Serve(port, rss))
+            using (var server = new LocalServer())
             {
-                AddFeed("Local Feed", "Local", "http://127.0.0.1:" + port + "/feed.xml");
+                string rss = "<?xml version=\"1.0\"?><rss version=\"2.0\"><channel><title>Local</title><link>http://127.0.0.1/</link><description>d</description>"
+                    + "<item><title>Served one</title><link>" + server.Url + "1</link><description>One body</description><pubDate>Mon, 01 Jan 2024 10:00:00 GMT</pubDate></item>"
+                    + "<item><title>Served two</title><link>" + server.Url + "2</link><description>Two body</description><pubDate>Tue, 02 Jan 2024 10:00:00 GMT</pubDate></item>"
+                    + "</channel></rss>";
+                server.Add("/feed.xml", "application/rss+xml; charset=utf-8", Encoding.UTF8.GetBytes(rss));
+                AddFeed("Local Feed", "Local", server.Url + "feed.xml");
                 OpenMain();
 
                 string output = Run("menu menu_refreshFeeds");
@@ -126,14 +115,14 @@ namespace LanteMex.Tests
         public void FeedDigesters_DragReordersAndBackSaves()
         {
             int feed = AddFeed("Digested", "Tech", "http://127.0.0.1:9/d.xml");
-            int[] digesters = Query(c => c.Table<WebPageDigester>().ToList().Select(x => x.Id).ToArray());
+            int[] digesters = Db(c => c.Table<WebPageDigester>().ToList().Select(x => x.Id).ToArray());
             OpenMain();
 
             Run("hold feedList 0", "menu " + FeedListFragment.CONTEXTMENU_EDIT_ID, "menu action_feed_digester");
             Assert.IsType<FeedAndDigestersActivity>(dev.CurrentActivity);
             Run("row android:list 0", "row android:list 1", "drag android:list 0 1", "back");
 
-            int[] saved = Query(c => c.Table<FeedAndDigester>().Where(x => x.FeedId == feed).OrderBy(x => x.Sequence)
+            int[] saved = Db(c => c.Table<FeedAndDigester>().Where(x => x.FeedId == feed).OrderBy(x => x.Sequence)
                 .ToList().Select(x => x.WebPageDigesterId).ToArray());
             Assert.Equal(new[] { digesters[1], digesters[0] }, saved);
         }
@@ -141,7 +130,7 @@ namespace LanteMex.Tests
         [Fact]
         public void PushToEReader_MailsTheZipToTheConfiguredAddress()
         {
-            using (var smtp = Configuration.Configure().WithAddress(IPAddress.Loopback).WithPort(FreePort()).Build())
+            using (var smtp = Configuration.Configure().WithAddress(IPAddress.Loopback).WithPort(LocalServer.FreePort()).Build())
             {
                 int feed = AddFeed("Pushed", "Books", "http://127.0.0.1:9/p.xml");
                 AddArticle(feed, "Chapter one", "", "<p>Book text</p>");
@@ -189,105 +178,19 @@ namespace LanteMex.Tests
 
             screen = Run("menu menu_clear_all_data", "dialog negative", "screen");
             Assert.DoesNotContain("Kept Feed", screen);
-            Assert.Equal(0, Query(c => c.Table<Feed>().Count()));
+            Assert.Equal(0, Db(c => c.Table<Feed>().Count()));
         }
 
         #region Helpers
 
-        private string Run(params string[] commands)
-        {
-            var output = new StringBuilder();
-            foreach (string command in commands)
-            {
-                output.Append(dev.Run(command));
-            }
-            return output.ToString();
-        }
-
-        /// <summary>
-        /// A fresh main screen in place of the one started at boot, so it reads the data the test
-        /// stored.
-        /// </summary>
-        private string OpenMain()
-        {
-            Activity started = dev.CurrentActivity;
-            started.StartActivity(new Intent(started, typeof(MainActivity)));
-            started.Finish();
-            return Run("wait 0.2", "screen");
-        }
-
-        private static int AddFeed(string name, string category, string url)
-        {
-            var feed = new Feed { Id = -1, Name = name, Url = url, ListMode = (int)ArticleListStatus.Excerpt };
-            return (int)FeedDb.AddOrReplace(feed, category).Result;
-        }
-
+        /// <summary>An article with an excerpt; page, when given, is its downloaded page.</summary>
         private static int AddArticle(int feedId, string title, string description, string page)
         {
-            var content = new FeedContent
+            return AddArticle(new FeedContent
             {
                 FeedId = feedId, Title = title, Link = "http://127.0.0.1:9/" + feedId, Description = description,
-                PublishDate = DateTime.Now, CreatedDate = DateTime.Now, IsHtmlDownloaded = page != null,
-                IsThumbnailDownloaded = true, IsMediaContentDownloaded = true
-            };
-            Query(c => c.Insert(content));
-            if (page != null)
-            {
-                Directory.CreateDirectory(MediaUtils.GetDownloadMediaFolderByFeedId(feedId));
-                MediaUtils.SetFeedContentHtml(content, page);
-            }
-            return content.Id;
-        }
-
-        private static T Query<T>(Func<SQLite.SQLiteConnection, T> query)
-        {
-            var conn = DatabaseHelper.OpenConnection();
-            try
-            {
-                return query(conn);
-            }
-            finally
-            {
-                DatabaseHelper.CloseConnection();
-            }
-        }
-
-        private static int FreePort()
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            return port;
-        }
-
-        /// <summary>
-        /// Answers every request on 127.0.0.1:port with the given RSS text.
-        /// </summary>
-        private static HttpListener Serve(int port, string rss)
-        {
-            var listener = new HttpListener();
-            listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
-            listener.Start();
-            Task.Run(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        var context = listener.GetContext();
-                        byte[] body = Encoding.UTF8.GetBytes(rss);
-                        context.Response.ContentType = "application/rss+xml; charset=utf-8";
-                        context.Response.OutputStream.Write(body, 0, body.Length);
-                        context.Response.Close();
-                    }
-                }
-                catch (Exception)
-                {
-                    // The listener was closed.
-                }
-            });
-            return listener;
+                PublishDate = DateTime.Now, CreatedDate = DateTime.Now, IsThumbnailDownloaded = true, IsMediaContentDownloaded = true
+            }, page).Id;
         }
 
         #endregion

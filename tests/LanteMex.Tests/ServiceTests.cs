@@ -8,14 +8,10 @@ using LanteMex.Src.Support.Tasks;
 using LanteMex.Src.Support.Utils;
 using LanteMex.Src.SystemComponent.Services;
 using System;
-using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using System.Text;
-using System.Threading.Tasks;
 using Xunit;
 using Codes = LanteMex.Src.SystemComponent.Services.ResourceService.MessageCodes;
 
@@ -25,29 +21,23 @@ namespace LanteMex.Tests
     /// The service protocol through a bound Messenger (as ServiceManager does it) against pages served
     /// from 127.0.0.1, and the data tasks around it.
     /// </summary>
-    public class ServiceTests : IDisposable
+    public class ServiceTests : DeviceTest
     {
         static readonly byte[] Png = { 0x89, 0x50, 0x4E, 0x47, 1, 2, 3, 4 };
-        readonly Device dev;
-        readonly Server server = new Server();
+        readonly LocalServer server = new LocalServer();
         readonly Receiver receiver = new Receiver();
         ServiceManager manager;
 
         public ServiceTests()
         {
-            dev = new Device(Path.Combine(Path.GetTempPath(), "svc-" + Guid.NewGuid().ToString("N")));
-            dev.Boot();
-            dev.Run("dialog positive");
-            dev.Run("wait 1");
-            // The first launch may seed feeds from the assets; these tests use their own.
-            DatabaseHelper.ClearData(false);
             server.Add("/img.png", "image/png", Png);
         }
 
-        public void Dispose()
+        public override void Dispose()
         {
             manager?.DoUnbindService();
             server.Dispose();
+            base.Dispose();
         }
 
         [Fact]
@@ -120,7 +110,7 @@ namespace LanteMex.Tests
                 server.Add("/a" + i, "text/html", Page("<p>" + new string('x', 90) + "</p>"));
             }
             server.Add("/feed.xml", "application/xml", Rss(items));
-            server.PageDelayMs = 1500;
+            server.Delay("/a", 1500);
             AddFeed("/feed.xml", true);
 
             Send(Codes.LoadData, -1, ResourceService.ExtraKeys.FeedId);
@@ -220,28 +210,6 @@ namespace LanteMex.Tests
             manager.SendMessageToService(code, bundle);
         }
 
-        private bool WaitFor(Func<bool> done)
-        {
-            for (int i = 0; i < 60 && !done(); i++)
-            {
-                dev.Run("wait 0.5");
-            }
-            return done();
-        }
-
-        private static T Db<T>(Func<SQLite.SQLiteConnection, T> query)
-        {
-            var db = DatabaseHelper.OpenConnection();
-            try
-            {
-                return query(db);
-            }
-            finally
-            {
-                DatabaseHelper.CloseConnection();
-            }
-        }
-
         private static List<FeedContent> Articles() => Db(db => db.Table<FeedContent>().ToList());
 
         private static FeedContent Article(string title) => Articles().Single(a => a.Title == title);
@@ -255,22 +223,10 @@ namespace LanteMex.Tests
         };
 
         /// <summary>Saves an active feed served at path, with its digesters in the given order.</summary>
-        private int AddFeed(string path, bool smartDigest, params WebPageDigester[] digesters)
+        private int AddFeed(string path, bool smartDigest, params WebPageDigester[] digesters) => AddFeed(new Feed
         {
-            var feed = new Feed { Name = path, Url = server.Url.TrimEnd('/') + path, SmartDigest = smartDigest, DownloadLimit = -1, ArticleLifeTime = 2 };
-            Assert.True(FeedDb.AddOrReplace(feed, "Tests").Success);
-            Db(db =>
-            {
-                for (int i = 0; i < digesters.Length; i++)
-                {
-                    db.InsertOrReplace(digesters[i]);
-                    db.Insert(new FeedAndDigester { FeedId = feed.Id, WebPageDigesterId = digesters[i].Id, Sequence = i + 1 });
-                }
-                return 0;
-            });
-            Directory.CreateDirectory(MediaUtils.GetDownloadMediaFolderByFeedId(feed.Id));
-            return feed.Id;
-        }
+            Name = path, Url = server.Url.TrimEnd('/') + path, SmartDigest = smartDigest, DownloadLimit = -1, ArticleLifeTime = 2
+        }, "Tests", digesters);
 
         private FeedContent AddArticle(int feedId, string title, DateTime created, bool favourite = false, bool withFiles = false, string thumbnailUrl = null)
         {
@@ -279,16 +235,7 @@ namespace LanteMex.Tests
                 FeedId = feedId, Title = title, Link = server.Url + title.ToLower(), CreatedDate = created, PublishDate = created,
                 IsFavorite = favourite, ThumbnailUrl = thumbnailUrl, IsMediaContentDownloaded = true
             };
-            Db(db => db.Insert(item));
-            if (withFiles)
-            {
-                item.LocalThumbnailUrl = MediaUtils.GetDownloadMediaFolderByFeedId(feedId) + item.Id + "_thumbnail";
-                File.WriteAllBytes(item.LocalThumbnailUrl, Png);
-                MediaUtils.SetFeedContentHtml(item, "<p>" + title + "</p>");
-                item.IsHtmlDownloaded = item.IsThumbnailDownloaded = true;
-                Db(db => db.Update(item));
-            }
-            return item;
+            return withFiles ? AddArticle(item, "<p>" + title + "</p>", Png) : AddArticle(item);
         }
 
         private static byte[] Page(string body) => Encoding.UTF8.GetBytes("<html><body>" + body + "</body></html>");
@@ -320,63 +267,6 @@ namespace LanteMex.Tests
             {
                 lock (got) got.Clear();
             }
-        }
-
-        /// <summary>Serves the added bodies from 127.0.0.1; article pages ("/a…") wait PageDelayMs first.</summary>
-        private class Server : IDisposable
-        {
-            private readonly HttpListener listener = new HttpListener();
-            private readonly ConcurrentDictionary<string, (string Type, byte[] Body)> bodies = new ConcurrentDictionary<string, (string, byte[])>();
-            public readonly ConcurrentQueue<string> Requests = new ConcurrentQueue<string>();
-            public readonly string Url;
-            public int PageDelayMs;
-
-            public Server()
-            {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                Url = $"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}/";
-                probe.Stop();
-                listener.Prefixes.Add(Url);
-                listener.Start();
-                Task.Run(Serve);
-            }
-
-            public void Add(string path, string type, byte[] body) => bodies[path] = (type, body);
-
-            private async Task Serve()
-            {
-                while (true)
-                {
-                    HttpListenerContext context;
-                    try
-                    {
-                        context = await listener.GetContextAsync();
-                    }
-                    catch (Exception)
-                    {
-                        return;
-                    }
-                    _ = Task.Run(async () =>
-                    {
-                        var path = context.Request.Url.AbsolutePath;
-                        Requests.Enqueue(path);
-                        if (path.StartsWith("/a")) await Task.Delay(PageDelayMs);
-                        if (bodies.TryGetValue(path, out var body))
-                        {
-                            context.Response.ContentType = body.Type;
-                            context.Response.OutputStream.Write(body.Body, 0, body.Body.Length);
-                        }
-                        else
-                        {
-                            context.Response.StatusCode = 404;
-                        }
-                        context.Response.Close();
-                    });
-                }
-            }
-
-            public void Dispose() => listener.Close();
         }
 
         #endregion
