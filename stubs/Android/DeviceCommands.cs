@@ -192,7 +192,7 @@ namespace Android.App
                     return;
                 }
                 var id = ResourceTable.IdByName(args[2]);
-                target = id == -1 ? null : row.FindViewById(id);
+                target = id == -1 ? null : row.FindViewById(id) ?? row.FindViewByLayoutId(id);
                 if (target == null)
                 {
                     Print("[device] row " + args[1] + " of " + args[0] + " has no view " + args[2]);

@@ -352,6 +352,7 @@ namespace Android.App
             if (id != null)
             {
                 view.Id = table.ResolveReference(id);
+                view.LayoutId = view.Id;
             }
             Apply(context, view, element);
             if (view is ViewGroup group && !(view is AdapterView))

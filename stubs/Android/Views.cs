@@ -78,6 +78,14 @@ namespace Android.Views
             get { return Enumerable.Empty<View>(); }
         }
 
+        // The id the layout gave this view; the app may later set Id to something else (a row position).
+        internal int LayoutId { get; set; }
+
+        internal View FindViewByLayoutId(int id)
+        {
+            return LayoutId == id ? this : Children.Select(c => c.FindViewByLayoutId(id)).FirstOrDefault(v => v != null);
+        }
+
         // The text the device's screen shows for this view.
         internal virtual string Describe()
         {

@@ -21,7 +21,14 @@ namespace Android.Widget
         {
         }
 
-        public string Text { get; set; } = "";
+        private string text = "";
+
+        // As on Android, setting null text leaves the view empty.
+        public string Text
+        {
+            get { return text; }
+            set { text = value ?? ""; }
+        }
 
         internal override string Describe()
         {
