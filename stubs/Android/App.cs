@@ -603,93 +603,105 @@ namespace Android.App
             Device.Current.ShowDialog(Model);
         }
 
-        public class Builder : Java.Lang.Object
+        public class Builder : DialogBuilder<Builder, AlertDialog>
         {
-            private readonly DialogModel model;
-
-            public Builder(Context context)
+            public Builder(Context context) : base(context, model => new AlertDialog(model), dialog => dialog.Show())
             {
-                model = new DialogModel(context);
             }
+        }
+    }
 
-            public Builder SetTitle(string title)
-            {
-                model.Title = title;
-                return this;
-            }
+    // Host-side base of both AlertDialog.Builder kinds (android.app and V7), which share every member.
+    public abstract class DialogBuilder<TBuilder, TDialog> : Java.Lang.Object where TBuilder : DialogBuilder<TBuilder, TDialog>
+    {
+        private readonly DialogModel model;
+        private readonly Func<DialogModel, TDialog> create;
+        private readonly Action<TDialog> show;
 
-            public Builder SetTitle(int titleId)
-            {
-                model.Title = model.Text(titleId);
-                return this;
-            }
+        internal DialogBuilder(Context context, Func<DialogModel, TDialog> create, Action<TDialog> show)
+        {
+            model = new DialogModel(context);
+            this.create = create;
+            this.show = show;
+        }
 
-            public Builder SetMessage(string message)
-            {
-                model.Message = message;
-                return this;
-            }
+        public TBuilder SetTitle(string title)
+        {
+            model.Title = title;
+            return (TBuilder)this;
+        }
 
-            public Builder SetMessage(int messageId)
-            {
-                model.Message = model.Text(messageId);
-                return this;
-            }
+        public TBuilder SetTitle(int titleId)
+        {
+            model.Title = model.Text(titleId);
+            return (TBuilder)this;
+        }
 
-            public Builder SetCancelable(bool cancelable)
-            {
-                model.Cancelable = cancelable;
-                return this;
-            }
+        public TBuilder SetMessage(string message)
+        {
+            model.Message = message;
+            return (TBuilder)this;
+        }
 
-            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
-            {
-                model.Items = items;
-                model.ItemHandler = handler;
-                return this;
-            }
+        public TBuilder SetMessage(int messageId)
+        {
+            model.Message = model.Text(messageId);
+            return (TBuilder)this;
+        }
 
-            public Builder SetView(View view)
-            {
-                model.View = view;
-                return this;
-            }
+        public TBuilder SetCancelable(bool cancelable)
+        {
+            model.Cancelable = cancelable;
+            return (TBuilder)this;
+        }
 
-            public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler)
-            {
-                return SetPositiveButton(model.Text(textId), handler);
-            }
+        public TBuilder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
+        {
+            model.Items = items;
+            model.ItemHandler = handler;
+            return (TBuilder)this;
+        }
 
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
-            {
-                model.Positive = text;
-                model.PositiveHandler = handler;
-                return this;
-            }
+        public TBuilder SetView(View view)
+        {
+            model.View = view;
+            return (TBuilder)this;
+        }
 
-            public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler)
-            {
-                return SetNegativeButton(model.Text(textId), handler);
-            }
+        public TBuilder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler)
+        {
+            return SetPositiveButton(model.Text(textId), handler);
+        }
 
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
-            {
-                model.Negative = text;
-                model.NegativeHandler = handler;
-                return this;
-            }
+        public TBuilder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
+        {
+            model.Positive = text;
+            model.PositiveHandler = handler;
+            return (TBuilder)this;
+        }
 
-            public AlertDialog Create()
-            {
-                return new AlertDialog(model);
-            }
+        public TBuilder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler)
+        {
+            return SetNegativeButton(model.Text(textId), handler);
+        }
 
-            public AlertDialog Show()
-            {
-                var dialog = Create();
-                dialog.Show();
-                return dialog;
-            }
+        public TBuilder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
+        {
+            model.Negative = text;
+            model.NegativeHandler = handler;
+            return (TBuilder)this;
+        }
+
+        public TDialog Create()
+        {
+            return create(model);
+        }
+
+        public TDialog Show()
+        {
+            var dialog = Create();
+            show(dialog);
+            return dialog;
         }
     }
 

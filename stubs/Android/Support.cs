@@ -83,92 +83,10 @@ namespace Android.Support.V7.App
             Device.Current.ShowDialog(Model);
         }
 
-        public class Builder : Java.Lang.Object
+        public class Builder : Android.App.DialogBuilder<Builder, AlertDialog>
         {
-            private readonly DialogModel model;
-
-            public Builder(Context context)
+            public Builder(Context context) : base(context, model => new AlertDialog(model), dialog => dialog.Show())
             {
-                model = new DialogModel(context);
-            }
-
-            public Builder SetTitle(string title)
-            {
-                model.Title = title;
-                return this;
-            }
-
-            public Builder SetTitle(int titleId)
-            {
-                model.Title = model.Text(titleId);
-                return this;
-            }
-
-            public Builder SetMessage(string message)
-            {
-                model.Message = message;
-                return this;
-            }
-
-            public Builder SetMessage(int messageId)
-            {
-                model.Message = model.Text(messageId);
-                return this;
-            }
-
-            public Builder SetCancelable(bool cancelable)
-            {
-                model.Cancelable = cancelable;
-                return this;
-            }
-
-            public Builder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler)
-            {
-                model.Items = items;
-                model.ItemHandler = handler;
-                return this;
-            }
-
-            public Builder SetView(View view)
-            {
-                model.View = view;
-                return this;
-            }
-
-            public Builder SetPositiveButton(int textId, EventHandler<DialogClickEventArgs> handler)
-            {
-                return SetPositiveButton(model.Text(textId), handler);
-            }
-
-            public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler)
-            {
-                model.Positive = text;
-                model.PositiveHandler = handler;
-                return this;
-            }
-
-            public Builder SetNegativeButton(int textId, EventHandler<DialogClickEventArgs> handler)
-            {
-                return SetNegativeButton(model.Text(textId), handler);
-            }
-
-            public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler)
-            {
-                model.Negative = text;
-                model.NegativeHandler = handler;
-                return this;
-            }
-
-            public AlertDialog Create()
-            {
-                return new AlertDialog(model);
-            }
-
-            public AlertDialog Show()
-            {
-                var dialog = Create();
-                dialog.Show();
-                return dialog;
             }
         }
     }

@@ -21,7 +21,7 @@ namespace LanteMex.Tests
             AddArticle(Article(feed, "Story"), "<p>text</p>");
             OpenMain();
 
-            string output = Run("row list 0", "js LookUpDictionary 10 20 word", "wait 0.5", "screen");
+            string output = RunUntil("Install ColorDict now?", "row list 0", "js LookUpDictionary 10 20 word");
             Assert.Contains("Install ColorDict now?", output);
             Assert.DoesNotContain("colordict.intent.action.SEARCH", output);
             Assert.Contains("[intent] android.intent.action.VIEW market://details?id=com.socialnmobile.colordict",

@@ -92,7 +92,7 @@ namespace LanteMex.Tests
             Assert.Contains("Stored page text", page);
             Assert.DoesNotContain("only the description", page);
 
-            string output = Run("js LookUpDictionary 10 20 serendipity", "wait 0.5");
+            string output = RunUntil("[intent] colordict.intent.action.SEARCH", "js LookUpDictionary 10 20 serendipity");
             Assert.Contains("[intent] colordict.intent.action.SEARCH", output);
             Assert.Contains("serendipity", output);
             output = Run("js ViewPicture http://127.0.0.1/pic.png");

@@ -31,7 +31,9 @@ namespace LanteMex.Tests
         {
             dev = new Device(root, installed);
             dev.Boot();
-            Run("dialog positive", "wait 1");
+            Run("dialog positive");
+            // The splash hands over after half a second, later on a busy machine.
+            WaitFor(() => dev.CurrentActivity is MainActivity);
             DatabaseHelper.ClearData(false);
         }
 
@@ -70,6 +72,17 @@ namespace LanteMex.Tests
                 dev.Run("wait 0.5");
             }
             return done();
+        }
+
+        // Runs the commands, then pumps the device until its output holds expected (up to 30 s); returns the output.
+        protected string RunUntil(string expected, params string[] commands)
+        {
+            string output = Run(commands);
+            for (int i = 0; i < 150 && !output.Contains(expected); i++)
+            {
+                output += dev.Run("wait 0.2");
+            }
+            return output;
         }
 
         // Puts a fresh main screen in place of the current one, so it reads the stored data; returns its "screen".

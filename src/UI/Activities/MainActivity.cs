@@ -111,9 +111,15 @@ namespace LanteMex.Src.UI.Activities
                     progressText.Text = string.Format(GetString(Resource.String.msg_download_process_status), downloaded, total);
                     break;
                 case ResourceService.MessageCodes.FullLoadComplete:
+                    // After a stop every download still running reports completion; only the
+                    // first one ends the refresh shown here.
+                    bool wasLoading = loadInProgress;
                     SetLoadInProgress(false);
                     ReloadLists();
-                    MessageBox.ShowToastMessage(Resource.String.msg_refresh_complete);
+                    if (wasLoading)
+                    {
+                        MessageBox.ShowToastMessage(Resource.String.msg_refresh_complete);
+                    }
                     break;
                 case ResourceService.MessageCodes.Error:
                     // The service often sends the same text as message and error; it is shown once.
