@@ -114,17 +114,29 @@ namespace LanteMex.Tests
         [Fact]
         public void FeedDigesters_DragReordersAndBackSaves()
         {
-            int feed = AddFeed("Digested", "Tech", "http://127.0.0.1:9/d.xml");
-            int[] digesters = Db(c => c.Table<WebPageDigester>().ToList().Select(x => x.Id).ToArray());
-            OpenMain();
+            using (var server = new LocalServer())
+            {
+                server.Add("/d.xml", "application/rss+xml", Encoding.UTF8.GetBytes("<rss version=\"2.0\"><channel><title>D</title>"
+                    + "<item><title>Two blocks</title><link>" + server.Url + "page</link><description>d</description></item></channel></rss>"));
+                server.Add("/page", "text/html", Encoding.UTF8.GetBytes("<html><body><article>Article text</article><main>Main text</main></body></html>"));
+                int feed = AddFeed("Digested", "Tech", server.Url + "d.xml");
+                int[] digesters = Db(c => c.Table<WebPageDigester>().ToList().Select(x => x.Id).ToArray());
+                OpenMain();
 
-            Run("hold feedList 0", "menu " + FeedListFragment.CONTEXTMENU_EDIT_ID, "menu action_feed_digester");
-            Assert.IsType<FeedAndDigestersActivity>(dev.CurrentActivity);
-            Run("row android:list 0", "row android:list 1", "drag android:list 0 1", "back");
+                Run("hold feedList 0", "menu " + FeedListFragment.CONTEXTMENU_EDIT_ID, "menu action_feed_digester");
+                Assert.IsType<FeedAndDigestersActivity>(dev.CurrentActivity);
+                Run("row android:list 0", "row android:list 1", "drag android:list 0 1", "back");
 
-            int[] saved = Db(c => c.Table<FeedAndDigester>().Where(x => x.FeedId == feed).OrderBy(x => x.Sequence)
-                .ToList().Select(x => x.WebPageDigesterId).ToArray());
-            Assert.Equal(new[] { digesters[1], digesters[0] }, saved);
+                int[] saved = Db(c => c.Table<FeedAndDigester>().Where(x => x.FeedId == feed).OrderBy(x => x.Sequence)
+                    .ToList().Select(x => x.WebPageDigesterId).ToArray());
+                Assert.Equal(new[] { digesters[1], digesters[0] }, saved);
+
+                // The "main" digester, dragged first, is tried before the "article" one.
+                RunUntil(GlobalContext.Instance.GetString(Resource.String.msg_refresh_complete), "back", "menu menu_refreshFeeds");
+                string page = Run("row feedList 0", "row list 0", "screen");
+                Assert.Contains("Main text", page);
+                Assert.DoesNotContain("Article text", page);
+            }
         }
 
         [Fact]

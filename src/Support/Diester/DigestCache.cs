@@ -25,6 +25,11 @@ namespace LanteMex.Src.Support.Diester
             set;
             get;
         }
+        public static List<FeedAndDigester> FeedAndDigesterCache
+        {
+            set;
+            get;
+        }
         public static void InitCache()
         {
             var conn = DatabaseHelper.OpenConnection();
@@ -68,14 +73,15 @@ namespace LanteMex.Src.Support.Diester
                                                                   )");
                 // Each link adds its feed id to the cached pattern, so one pattern can serve
                 // several feeds; links to patterns not loaded above are skipped.
-                foreach (var item in conn.Query<FeedAndDigester>(@"SELECT * FROM FeedAndDigesters 
+                FeedAndDigesterCache = conn.Query<FeedAndDigester>(@"SELECT * FROM FeedAndDigesters 
                                                   WHERE EXISTS
                                                         (SELECT 1 
                                                           FROM FeedContents 
                                                          WHERE FeedContents.FeedId = FeedAndDigesters.FeedId 
                                                            AND FeedContents.IsHtmlDownloaded=0 
                                                          LIMIT 0,1
-                                                        )"))
+                                                        )");
+                foreach (var item in FeedAndDigesterCache)
                 {
                     var webPageDigester = DigesterCache.FirstOrDefault(x => x.Id == item.WebPageDigesterId);
                     if (webPageDigester != null)
@@ -101,7 +107,7 @@ namespace LanteMex.Src.Support.Diester
             }
         }
         /// <summary>
-        /// Both lists are cleared together, checking only DigesterCache, which relies on InitCache
+        /// The lists are cleared together, checking only DigesterCache, which relies on InitCache
         /// setting them together.
         /// </summary>
         public static void ClearChache()
@@ -112,6 +118,7 @@ namespace LanteMex.Src.Support.Diester
                 FeedCache.TrimExcess();
                 DigesterCache = null;
                 FeedCache = null;
+                FeedAndDigesterCache = null;
             }
         }
     }

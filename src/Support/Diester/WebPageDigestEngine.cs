@@ -37,9 +37,10 @@ namespace LanteMex.Src.Support.Diester
             {
                 if (!feedContent.Link.IsNullOrEmpty())
                 {
-                    // 1st take it from applied digesters
+                    // 1st take it from applied digesters, in the feed's Sequence order
                     digesters =
-                        DigestCache.DigesterCache.Where(x => x.ApplyToFeedIds.IndexOf(feedContent.FeedId) > -1).ToList();
+                        DigestCache.DigesterCache.Where(x => x.ApplyToFeedIds.IndexOf(feedContent.FeedId) > -1)
+                            .OrderBy(x => DigestCache.FeedAndDigesterCache.First(f => f.FeedId == feedContent.FeedId && f.WebPageDigesterId == x.Id).Sequence).ToList();
                     // SmartDigest is tried only when the feed has no linked patterns; a pattern
                     // match that returns nothing does not fall back to it.
                     if (digesters.Count > 0)
