@@ -298,10 +298,6 @@ namespace Android.App
             return false;
         }
 
-        public virtual void OnCreateContextMenu(IContextMenu menu, View v, IContextMenuContextMenuInfo menuInfo)
-        {
-        }
-
         public virtual void OnBackPressed()
         {
             Finish();
@@ -350,11 +346,6 @@ namespace Android.App
         public void RunOnUiThread(Action action)
         {
             Device.Current.RunOnMain(action);
-        }
-
-        public void RegisterForContextMenu(View view)
-        {
-            view.ContextMenuActivity = this;
         }
 
         internal void PerformCreate()

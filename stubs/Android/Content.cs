@@ -86,20 +86,14 @@ namespace Android.Content
             Device.Current.UnbindService(conn);
         }
 
+        // Nothing on the device sends broadcasts, so a registration is not kept.
         public Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
         {
-            Device.Current.RegisterReceiver(this, receiver, filter);
             return null;
         }
 
         public void UnregisterReceiver(BroadcastReceiver receiver)
         {
-            Device.Current.UnregisterReceiver(receiver);
-        }
-
-        public void SendBroadcast(Intent intent)
-        {
-            Device.Current.SendBroadcast(intent);
         }
 
         public Java.Lang.Object GetSystemService(string name)
@@ -147,11 +141,6 @@ namespace Android.Content
         {
         }
 
-        public Intent(string action)
-        {
-            Action = action;
-        }
-
         public Intent(string action, Android.Net.Uri uri)
         {
             Action = action;
@@ -177,12 +166,6 @@ namespace Android.Content
         public Intent SetAction(string action)
         {
             Action = action;
-            return this;
-        }
-
-        public Intent SetData(Android.Net.Uri data)
-        {
-            Data = data;
             return this;
         }
 
@@ -269,11 +252,8 @@ namespace Android.Content
 
     public class IntentFilter : Java.Lang.Object
     {
-        internal readonly List<string> Actions = new List<string>();
-
         public IntentFilter(string action)
         {
-            Actions.Add(action);
         }
     }
 
@@ -403,11 +383,6 @@ namespace Android.Content.Res
         public string[] GetStringArray(int id)
         {
             return Device.Current.ResourceTable.GetStringArray(id);
-        }
-
-        public int GetInteger(int id)
-        {
-            return Device.Current.ResourceTable.GetInteger(id);
         }
 
         public class NotFoundException : Exception

@@ -1,5 +1,5 @@
 // Stand-in for the device (host side, not Android API): boots the app, runs its main looper, activity stack,
-// services, receivers, alarms, dialogs and toasts, and prints what a person would see.
+// services, alarms, dialogs and toasts, and prints what a person would see.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -28,7 +28,6 @@ namespace Android.App
         private readonly StringBuilder output = new StringBuilder();
         private readonly List<Activity> stack = new List<Activity>();
         private readonly Dictionary<Type, ServiceRecord> services = new Dictionary<Type, ServiceRecord>();
-        private readonly List<Tuple<Context, BroadcastReceiver, IntentFilter>> receivers = new List<Tuple<Context, BroadcastReceiver, IntentFilter>>();
         private readonly List<DialogModel> dialogs = new List<DialogModel>();
         private readonly string root;
         private long sequence;
@@ -63,7 +62,7 @@ namespace Android.App
         /// <summary>
         /// Where everything the device prints also goes, as it happens.
         /// </summary>
-        public static TextWriter Out { get; set; } = Console.Out;
+        public static TextWriter Out { get; } = Console.Out;
 
         public bool Offline { get; set; }
 
@@ -192,7 +191,7 @@ namespace Android.App
         {
             lock (outputLock)
             {
-                Out?.WriteLine(line);
+                Out.WriteLine(line);
                 output.AppendLine(line);
             }
         }
@@ -553,39 +552,7 @@ namespace Android.App
             }
         }
 
-        // ---- broadcasts, system services, alarms ----
-
-        internal void RegisterReceiver(Context context, BroadcastReceiver receiver, IntentFilter filter)
-        {
-            lock (receivers)
-            {
-                receivers.Add(Tuple.Create(context, receiver, filter));
-            }
-        }
-
-        internal void UnregisterReceiver(BroadcastReceiver receiver)
-        {
-            lock (receivers)
-            {
-                receivers.RemoveAll(r => r.Item2 == receiver);
-            }
-        }
-
-        internal void SendBroadcast(Intent intent)
-        {
-            Post(() =>
-            {
-                List<Tuple<Context, BroadcastReceiver, IntentFilter>> matching;
-                lock (receivers)
-                {
-                    matching = receivers.Where(r => r.Item3.Actions.Contains(intent.Action)).ToList();
-                }
-                foreach (var receiver in matching)
-                {
-                    Safe(() => receiver.Item2.OnReceive(receiver.Item1, intent));
-                }
-            }, 0);
-        }
+        // ---- system services, alarms ----
 
         internal Java.Lang.Object GetSystemService(string name)
         {

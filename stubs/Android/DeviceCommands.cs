@@ -204,15 +204,7 @@ namespace Android.App
                 var preference = ScreenPreferences().FirstOrDefault(p => p.Key == args[0]);
                 if (preference != null && FindView(args[0]) == null)
                 {
-                    if (preference.Kind == "CheckBoxPreference" || preference.Kind == "SwitchPreference")
-                    {
-                        var prefs = GetSharedPreferences(PreferenceOwner(preference).PreferenceManager.SharedPreferencesName);
-                        ChangePreference(preference, (!prefs.GetBoolean(preference.Key, false)).ToString().ToLowerInvariant());
-                    }
-                    else
-                    {
-                        Print("[device] pref " + preference.Key + ": " + preference.Title + " (type " + preference.Key + " TEXT to change it)");
-                    }
+                    Print("[device] pref " + preference.Key + ": " + preference.Title + " (type " + preference.Key + " TEXT to change it)");
                     return;
                 }
                 target = RequireView(args[0]);
@@ -280,16 +272,7 @@ namespace Android.App
             {
                 return;
             }
-            var editor = GetSharedPreferences(PreferenceOwner(preference).PreferenceManager.SharedPreferencesName).Edit();
-            if (preference.Kind == "CheckBoxPreference" || preference.Kind == "SwitchPreference")
-            {
-                editor.PutBoolean(preference.Key, text == "true" || text == "on");
-            }
-            else
-            {
-                editor.PutString(preference.Key, text);
-            }
-            editor.Commit();
+            GetSharedPreferences(PreferenceOwner(preference).PreferenceManager.SharedPreferencesName).Edit().PutString(preference.Key, text).Commit();
         }
 
         private void Hold(string[] args)
@@ -297,13 +280,7 @@ namespace Android.App
             if (args.Length >= 2)
             {
                 WithAdapterView(args, 2, (list, n) =>
-                {
-                    if (list.RaiseItemLongClick(n))
-                    {
-                        return;
-                    }
-                    OpenContextMenu(list, new AdapterView.AdapterContextMenuInfo(list.Row(n), n, list.ItemIdAt(n)));
-                });
+                    OpenContextMenu(list, new AdapterView.AdapterContextMenuInfo(list.Row(n), n, list.ItemIdAt(n))));
                 return;
             }
             var view = args.Length == 1 ? RequireView(args[0]) : null;
@@ -565,14 +542,7 @@ namespace Android.App
             {
                 foreach (var preference in preferences.Fragment.Preferences.Where(p => p.Kind != "PreferenceScreen"))
                 {
-                    if (preference.Key == null)
-                    {
-                        text.Append("category: " + preference.Title + "\n");
-                    }
-                    else
-                    {
-                        text.Append("pref " + preference.Key + ": " + preference.Title + " — " + preference.Summary + "\n");
-                    }
+                    text.Append("pref " + preference.Key + ": " + preference.Title + " — " + preference.Summary + "\n");
                 }
                 return;
             }
@@ -595,7 +565,7 @@ namespace Android.App
                 return;
             }
             var plainContainer = view.GetType() == typeof(LinearLayout) || view.GetType() == typeof(FrameLayout)
-                || view.GetType() == typeof(RelativeLayout) || view.GetType() == typeof(ScrollView) || view.GetType() == typeof(ViewGroup);
+                || view.GetType() == typeof(ScrollView) || view.GetType() == typeof(ViewGroup);
             if (view.Id != 0 && !(plainContainer && state.Length == 0))
             {
                 text.Append(ResourceTable.IdName(view.Id) + " (" + view.GetType().Name + "): " + view.Describe() + state + "\n");

@@ -34,7 +34,6 @@ namespace Android.App
         private readonly Dictionary<string, int> frameworkByName = new Dictionary<string, int>();
         private readonly Dictionary<string, string> strings = new Dictionary<string, string>();
         private readonly Dictionary<string, string[]> arrays = new Dictionary<string, string[]>();
-        private readonly Dictionary<string, int> integers = new Dictionary<string, int>();
         private int nextGeneratedId = 0x7f7f0000;
 
         internal ResourceTable(Assembly app, string folder)
@@ -118,9 +117,6 @@ namespace Android.App
                     case "string-array":
                     case "array":
                         arrays[name] = element.Elements("item").Select(i => Unescape(i.Value)).ToArray();
-                        break;
-                    case "integer":
-                        integers[name] = int.Parse(element.Value.Trim());
                         break;
                 }
             }
@@ -231,16 +227,6 @@ namespace Android.App
             return value.Select(ResolveText).ToArray();
         }
 
-        internal int GetInteger(int id)
-        {
-            var name = NameOf(id, "integer");
-            if (!integers.TryGetValue(name, out var value))
-            {
-                throw new Resources.NotFoundException("Integer resource " + name + " is not in Resources/values");
-            }
-            return value;
-        }
-
         // An attribute's text: a literal, or a @string reference.
         internal string ResolveText(string value)
         {
@@ -261,10 +247,6 @@ namespace Android.App
             var name = NameOf(id, type);
             var dir = Path.Combine(folder, type);
             var file = Path.Combine(dir, name + ".xml");
-            if (!File.Exists(file) && Directory.Exists(dir))
-            {
-                file = Directory.GetFiles(dir, "*.xml").FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)) ?? file;
-            }
             if (!File.Exists(file))
             {
                 throw new Resources.NotFoundException("Resources/" + type + "/" + name + ".xml is missing");
@@ -333,22 +315,12 @@ namespace Android.App
             var table = device.ResourceTable;
             var name = element.Name.LocalName;
             var id = ResourceTable.Attr(element, "id");
-            if (name == "include")
-            {
-                var included = Inflate(context, table.ResolveReference((string)element.Attribute("layout")), null, false);
-                if (id != null)
-                {
-                    included.Id = table.ResolveReference(id);
-                }
-                return included;
-            }
             if (name == "fragment")
             {
                 return BuildFragment(context, element, parent);
             }
-            var attributes = element.Attributes().ToDictionary(a => a.Name.LocalName, a => a.Value);
             var type = ViewType(name, element.HasElements);
-            var view = (View)Activator.CreateInstance(type, context, new AttributeSet(attributes));
+            var view = (View)Activator.CreateInstance(type, context, new AttributeSet());
             if (id != null)
             {
                 view.Id = table.ResolveReference(id);
@@ -475,10 +447,6 @@ namespace Android.App
             if (name.Contains('.'))
             {
                 type = FindAppType(name);
-                if (type == null && name.StartsWith("android."))
-                {
-                    name = name.Substring(name.LastIndexOf('.') + 1);
-                }
             }
             if (type == null && !name.Contains('.'))
             {

@@ -2,7 +2,6 @@
 // granted permissions, installed packages; and the package manager reading the app's manifest.
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Linq;
@@ -196,12 +195,6 @@ namespace Android.App
                         case "boolean":
                             values[name] = value == "true";
                             break;
-                        case "int":
-                            values[name] = int.Parse(value, CultureInfo.InvariantCulture);
-                            break;
-                        case "long":
-                            values[name] = long.Parse(value, CultureInfo.InvariantCulture);
-                            break;
                     }
                 }
             }
@@ -302,12 +295,6 @@ namespace Android.App
                         break;
                     case bool b:
                         map.Add(new XElement("boolean", new XAttribute("name", pair.Key), new XAttribute("value", b ? "true" : "false")));
-                        break;
-                    case int i:
-                        map.Add(new XElement("int", new XAttribute("name", pair.Key), new XAttribute("value", i)));
-                        break;
-                    case long l:
-                        map.Add(new XElement("long", new XAttribute("name", pair.Key), new XAttribute("value", l)));
                         break;
                 }
             }

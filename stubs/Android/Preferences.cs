@@ -68,7 +68,7 @@ namespace Android.Preferences
             Summary = summary;
         }
 
-        // The XML element it came from: EditTextPreference, CheckBoxPreference, ListPreference, PreferenceCategory ...
+        // The XML element it came from: PreferenceScreen or EditTextPreference.
         internal string Kind { get; }
 
         public string Key { get; }

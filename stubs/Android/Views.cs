@@ -36,9 +36,6 @@ namespace Android.Views
 
         internal ViewGroup ParentGroup { get; set; }
 
-        // Set by Activity.RegisterForContextMenu.
-        internal Activity ContextMenuActivity { get; set; }
-
         public event EventHandler Click;
 
         public event EventHandler<CreateContextMenuEventArgs> ContextMenuCreated;
@@ -102,13 +99,12 @@ namespace Android.Views
 
         internal bool HasContextMenu
         {
-            get { return ContextMenuCreated != null || ContextMenuActivity != null; }
+            get { return ContextMenuCreated != null; }
         }
 
         internal void CreateContextMenu(MenuImpl menu, IContextMenuContextMenuInfo menuInfo)
         {
             ContextMenuCreated?.Invoke(this, new CreateContextMenuEventArgs(menu, this, menuInfo));
-            ContextMenuActivity?.OnCreateContextMenu(menu, this, menuInfo);
         }
 
         public interface IOnClickListener : IJavaObject
@@ -181,7 +177,6 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int WrapContent = -2;
 
             public LayoutParams(int width, int height)
             {
@@ -361,11 +356,6 @@ namespace Android.Views
         {
             get { return 1920; }
         }
-
-        public int Width
-        {
-            get { return 1080; }
-        }
     }
 
     internal sealed class WindowManager : Java.Lang.Object, IWindowManager
@@ -416,12 +406,6 @@ namespace Android.Util
     // The attributes of a layout element, handed to views made from XML.
     internal sealed class AttributeSet : Java.Lang.Object, IAttributeSet
     {
-        internal AttributeSet(Dictionary<string, string> values)
-        {
-            Values = values;
-        }
-
-        internal Dictionary<string, string> Values { get; }
     }
 
     public static class Log

@@ -22,8 +22,6 @@ namespace Android.Webkit
         }
 
         public bool JavaScriptEnabled { get; set; }
-
-        public string DefaultTextEncodingName { get; set; }
     }
 
     public class WebView : ViewGroup
@@ -42,8 +40,6 @@ namespace Android.Webkit
 
         internal string Html { get; private set; }
 
-        internal string Url { get; private set; }
-
         public void AddJavascriptInterface(Java.Lang.Object @object, string name)
         {
             Interfaces[name] = @object;
@@ -51,29 +47,12 @@ namespace Android.Webkit
 
         public void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
         {
-            Url = baseUrl;
             Html = data;
-        }
-
-        public void LoadData(string data, string mimeType, string encoding)
-        {
-            Url = null;
-            Html = data;
-        }
-
-        public void LoadUrl(string url)
-        {
-            Url = url;
-            Html = null;
         }
 
         internal override string Describe()
         {
-            if (Html == null)
-            {
-                return Url ?? "";
-            }
-            var text = Regex.Replace(Html, @"<(script|style)[^>]*>.*?</\1>", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase);
+            var text = Regex.Replace(Html ?? "", @"<(script|style)[^>]*>.*?</\1>", " ", RegexOptions.Singleline | RegexOptions.IgnoreCase);
             text = Regex.Replace(text, @"<[^>]+>", " ");
             text = WebUtility.HtmlDecode(text);
             return Regex.Replace(text, @"\s+", " ").Trim();

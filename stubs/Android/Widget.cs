@@ -170,17 +170,6 @@ namespace Android.Widget
         }
     }
 
-    public class RelativeLayout : ViewGroup
-    {
-        public RelativeLayout(Context context) : base(context)
-        {
-        }
-
-        public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs)
-        {
-        }
-    }
-
     public class ScrollView : FrameLayout
     {
         public ScrollView(Context context) : base(context)
@@ -206,8 +195,6 @@ namespace Android.Widget
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
 
-        public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
-
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
 
         public virtual int SelectedItemPosition
@@ -222,9 +209,10 @@ namespace Android.Widget
 
         internal abstract IAdapter RawAdapter { get; }
 
+        // Until the adapter notifies a change, the list keeps the rows it made.
         internal int RowCount
         {
-            get { return RawAdapter?.Count ?? 0; }
+            get { return rows?.Count ?? RawAdapter?.Count ?? 0; }
         }
 
         // The row views, made by the adapter when first read after a change.
@@ -232,8 +220,9 @@ namespace Android.Widget
         {
             if (rows == null)
             {
+                var count = RawAdapter?.Count ?? 0;
                 rows = new List<View>();
-                for (var i = 0; i < RowCount; i++)
+                for (var i = 0; i < count; i++)
                 {
                     rows.Add(RawAdapter.GetView(i, null, this));
                 }
@@ -261,18 +250,6 @@ namespace Android.Widget
             ItemClick?.Invoke(this, new ItemClickEventArgs(this, Row(position), position, ItemIdAt(position)));
         }
 
-        // Returns true when a long-click handler consumed the press (no context menu then).
-        internal bool RaiseItemLongClick(int position)
-        {
-            if (ItemLongClick == null)
-            {
-                return false;
-            }
-            var args = new ItemLongClickEventArgs(true, this, Row(position), position, ItemIdAt(position));
-            ItemLongClick(this, args);
-            return args.Handled;
-        }
-
         internal bool HasItemSelectedHandlers
         {
             get { return ItemSelected != null; }
@@ -292,28 +269,6 @@ namespace Android.Widget
                 Position = position;
                 Id = id;
             }
-
-            public AdapterView Parent { get; }
-
-            public View View { get; }
-
-            public int Position { get; }
-
-            public long Id { get; }
-        }
-
-        public class ItemLongClickEventArgs : EventArgs
-        {
-            public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id)
-            {
-                Handled = handled;
-                Parent = parent;
-                View = view;
-                Position = position;
-                Id = id;
-            }
-
-            public bool Handled { get; set; }
 
             public AdapterView Parent { get; }
 
@@ -450,7 +405,7 @@ namespace Android.Widget
                 (adapter as BaseAdapter)?.Observers.Remove(this);
                 adapter = value;
                 (adapter as BaseAdapter)?.Observers.Add(this);
-                selected = RowCount > 0 ? 0 : -1;
+                selected = adapter?.Count > 0 ? 0 : -1;
                 notified = -1;
                 DataChanged();
             }
