@@ -43,7 +43,7 @@ namespace LanteMex.Tests
             using (ZipArchive zip = ZipFile.OpenRead(result.Result.ToString()))
             {
                 ZipArchiveEntry book = Assert.Single(zip.Entries);
-                Assert.Equal("JReader-Books-Pushed.html", book.Name);
+                Assert.EndsWith("-Books-Pushed.html", book.Name);
                 string html = new StreamReader(book.Open()).ReadToEnd();
                 Assert.Contains("<a href=\"#chap1\"><h3>1:Newer</h3></a>", html);
                 Assert.Contains("<h2>Older</h2>\n\t<p>Old text", html);

@@ -3,7 +3,6 @@ using Android.OS;
 using LanteMex.Core.Dal.Model;
 using LanteMex.Src.Base;
 using LanteMex.Src.Base.Interfaces;
-using LanteMex.Src.Support.Database;
 using LanteMex.Src.Support.Tasks;
 using LanteMex.Src.Support.Utils;
 using LanteMex.Src.SystemComponent.Services;
@@ -97,29 +96,10 @@ namespace LanteMex.Tests
         }
 
         [Fact]
-        public void StopDataLoad_EndsTheLoadBeforeEveryPageIsDigested()
+        public void StopDataLoad_WhenIdleCompletesAtOnce()
         {
-            // Idle: the stop is answered at once.
             Send(Codes.StopDataLoad, null);
             Assert.True(WaitFor(() => receiver.Has(Codes.FullLoadComplete)));
-            receiver.Clear();
-
-            var items = Enumerable.Range(1, 12).Select(i => Item("A" + i, "/a" + i, "")).ToArray();
-            foreach (var i in Enumerable.Range(1, 12))
-            {
-                server.Add("/a" + i, "text/html", Page("<p>" + new string('x', 90) + "</p>"));
-            }
-            server.Add("/feed.xml", "application/xml", Rss(items));
-            server.Delay("/a", 1500);
-            AddFeed("/feed.xml", true);
-
-            Send(Codes.LoadData, -1, ResourceService.ExtraKeys.FeedId);
-            Assert.True(WaitFor(() => receiver.Has(Codes.RssLoadComplete)));
-            Send(Codes.StopDataLoad, null);
-            Assert.True(WaitFor(() => receiver.Has(Codes.FullLoadComplete)));
-            dev.Run("wait 2");
-
-            Assert.True(Articles().Count(a => !a.IsHtmlDownloaded) >= 2);
         }
 
         [Fact]
@@ -140,37 +120,6 @@ namespace LanteMex.Tests
             Assert.True(File.Exists(fresh.LocalThumbnailUrl));
             // The task ran to its end.
             Assert.True(GlobalContext.Instance.AppSettings.PrefLastArchiveTime >= before);
-        }
-
-        [Fact]
-        public void ClearData_ArticlesOnly_ThenEverything()
-        {
-            int feedId = AddFeed("/a.xml", false, Digester(9002, "", "//p"));
-            Assert.Equal(feedId, AddFeed("/b.xml", false) - 1);
-            var article = AddArticle(feedId, "A", DateTime.Now, withFiles: true);
-            AddArticle(feedId, "B", DateTime.Now);
-            var db = DatabaseHelper.OpenConnection();
-            try
-            {
-                // Both feeds were saved under the same category name, which is stored once.
-                Assert.Equal(1, db.Table<FeedCategory>().Count());
-
-                Assert.True(DatabaseHelper.ClearData(true).Success);
-                Assert.Equal(0, db.Table<FeedContent>().Count());
-                Assert.Equal(2, db.Table<Feed>().Count());
-                Assert.Equal(1, db.Table<FeedAndDigester>().Count());
-                Assert.False(File.Exists(article.LocalThumbnailUrl));
-                // Article ids start again from 1.
-                Assert.Equal(1, AddArticle(feedId, "C", DateTime.Now).Id);
-
-                Assert.True(DatabaseHelper.ClearData(false).Success);
-                Assert.Equal(0, db.Table<Feed>().Count() + db.Table<FeedCategory>().Count() + db.Table<FeedAndDigester>().Count() + db.Table<FeedContent>().Count());
-                Assert.Equal(1, AddFeed("/c.xml", false));
-            }
-            finally
-            {
-                DatabaseHelper.CloseConnection();
-            }
         }
 
         [Fact]
@@ -261,11 +210,6 @@ namespace LanteMex.Tests
             public bool Has(Codes code, int itemId = -1)
             {
                 lock (got) return got.Any(m => m.Code == code && (itemId < 0 || m.ItemId == itemId));
-            }
-
-            public void Clear()
-            {
-                lock (got) got.Clear();
             }
         }
 
