@@ -24,7 +24,8 @@ namespace LanteMex.Src.UI.Fragments
         public const string DEFAULT_TEMPLATE = "article_template.html";
         public const string JS_INTERFACE_NAME = "AppInterface";
 
-        [InjectView(Resource.Id.webView)] private WebView webView;
+        [InjectView(Resource.Id.webView)]
+        private WebView webView;
 
         protected override int InflateContentView
         {

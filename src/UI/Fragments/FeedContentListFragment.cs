@@ -30,7 +30,8 @@ namespace LanteMex.Src.UI.Fragments
         private List<FeedContent> list = new List<FeedContent>();
         private FeedContentAdapter listAdapter;
 
-        [InjectView(Resource.Id.list)] private ListView listView;
+        [InjectView(Resource.Id.list)]
+        private ListView listView;
 
         protected override int InflateContentView
         {

@@ -27,7 +27,8 @@ namespace LanteMex.Src.UI.Fragments
         private Dictionary<int, string> categoryNames = new Dictionary<int, string>();
         private FeedAdapter listAdapter;
 
-        [InjectView(Resource.Id.feedList)] private ListView listView;
+        [InjectView(Resource.Id.feedList)]
+        private ListView listView;
 
         protected override int InflateContentView
         {
