@@ -31,7 +31,7 @@ namespace LanteMex.Tests
         [Fact]
         public void PushToKindle_BooksOnlyFeedsWithDownloadedArticlesNewestFirst()
         {
-            int pushed = AddFeed("Pushed", "Books", "http://127.0.0.1:9/p.xml");
+            int pushed = AddFeed("Pushed/Daily", "Books", "http://127.0.0.1:9/p.xml");
             int waiting = AddFeed("Waiting", "Books", "http://127.0.0.1:9/w.xml");
             AddArticle(Article(pushed, "Older"), "<p>Old text</p><script>hidden()</script>");
             AddArticle(Article(pushed, "Newer"), "<p>New text</p>");
@@ -43,7 +43,7 @@ namespace LanteMex.Tests
             using (ZipArchive zip = ZipFile.OpenRead(result.Result.ToString()))
             {
                 ZipArchiveEntry book = Assert.Single(zip.Entries);
-                Assert.EndsWith("-Books-Pushed.html", book.Name);
+                Assert.EndsWith("-Books-Pushed_Daily.html", book.Name);
                 string html = new StreamReader(book.Open()).ReadToEnd();
                 Assert.Contains("<a href=\"#chap1\"><h3>1:Newer</h3></a>", html);
                 Assert.Contains("<h2>Older</h2>\n\t<p>Old text", html);

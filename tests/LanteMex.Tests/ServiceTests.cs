@@ -82,7 +82,10 @@ namespace LanteMex.Tests
         public void LoadFeedContentAndThumb_ReportTheRequestedArticle()
         {
             server.Add("/a1", "text/html", Page("<div class='story'><p>Story one.</p></div>"));
-            int feedId = AddFeed("/none.xml", false, Digester(9002, "", "//div[@class='story']/p"));
+            // A regex pattern first, with the same agent: the XPath one reads the page it fetched.
+            var regex = Digester(9001, "", "Story (.*)");
+            regex.DigestMethod = WebPageDigester.DigestMethods.Regex;
+            int feedId = AddFeed("/none.xml", false, regex, Digester(9002, "", "//div[@class='story']/p"));
             var item = AddArticle(feedId, "A1", DateTime.Now, thumbnailUrl: server.Url + "img.png");
 
             Send(Codes.LoadFeedContent, item.Id);

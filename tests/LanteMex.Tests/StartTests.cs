@@ -89,6 +89,27 @@ namespace LanteMex.Tests
         }
 
         [Fact]
+        public void StopRefresh_WhileTheFeedIsReadThenRefreshAgainReadsItOnce()
+        {
+            using (var server = new LocalServer())
+            {
+                server.Delay("/feed.xml", 1500);
+                server.Add("/feed.xml", "application/rss+xml", Rss(server, 1));
+                AddFeed("Slow", "Tests", server.Url + "feed.xml");
+                OpenMain();
+
+                Run("menu menu_refreshFeeds");
+                Assert.True(WaitFor(() => server.Requests.Contains("/feed.xml")));
+                // Stopped and refreshed again while the first read of the feed is still running.
+                string output = RunUntil(Application.Context.GetString(Resource.String.msg_refresh_complete),
+                    "menu menu_refreshFeeds", "wait 0.2", "menu menu_refreshFeeds", "wait 3");
+
+                Assert.Equal(1, server.Requests.Count(p => p == "/feed.xml"));
+                Assert.Contains("Story 1", Run("screen"));
+            }
+        }
+
+        [Fact]
         public void Refresh_OfflineReportsNoNetwork()
         {
             AddFeed("Local", "Tests", "http://127.0.0.1:9/feed.xml");

@@ -69,8 +69,8 @@ namespace LanteMex.Src.Support.Database {
 			if (openCounter ==0 && closedConnections == openedConnections) {
 				connection.Close();
 				connection.Dispose();
+				isConnectionOpened = false;
 			}
-			isConnectionOpened = false;
 		}
 
 		/// <summary>

@@ -93,6 +93,7 @@ namespace LanteMex.Src.Support.Diester
                                 break;
                             case WebPageDigester.DigestMethods.Regex:
                                 sw = new StringBuilder(new StreamReader(stream).ReadToEnd());
+                                doc.LoadHtml(sw.ToString());
                                 break;
                         }
                     }
@@ -182,7 +183,7 @@ namespace LanteMex.Src.Support.Diester
                                 switch (node.Name.ToUpper())
                                 {
                                     case "IMG":
-                                        result.Append(node.Attributes["src"].Value);
+                                        result.Append(node.Attributes["src"]?.Value);
                                         break;
                                     case "P":
                                     case "BR":
@@ -222,8 +223,10 @@ namespace LanteMex.Src.Support.Diester
             var doc = new HtmlDocument();
             var req = (WebRequest.Create(new Uri(url)) as HttpWebRequest);
             req.Method = "GET";
-            var stream = req.GetResponse().GetResponseStream();
-            doc.Load(stream);
+            using (var stream = req.GetResponse().GetResponseStream())
+            {
+                doc.Load(stream);
+            }
             var content = new StringBuilder();
             doc.DocumentNode.Descendants().Where(n => n.Name == "script" || n.Name == "style").ToList().ForEach(n => n.Remove());
             HtmlNodeCollection nodes = null;
@@ -264,7 +267,7 @@ namespace LanteMex.Src.Support.Diester
                             switch (node.Name.ToUpper())
                             {
                                 case "IMG":
-                                    content.Append(node.Attributes["src"].Value);
+                                    content.Append(node.Attributes["src"]?.Value);
                                     break;
                                 case "P":
                                 case "BR":

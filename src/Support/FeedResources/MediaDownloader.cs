@@ -24,7 +24,8 @@ namespace LanteMex.Src.Support.FeedResources
             try
             {
                 // The temp name is built before the download, so the path is returned even when
-                // nothing was written; callers must check the file exists.
+                // a non-200 answer wrote nothing; callers must check the file exists. A failed
+                // download returns null.
                 fileName = System.IO.Path.Combine(GlobalContext.Instance.DownloadTempFolder, System.IO.Path.GetRandomFileName());
                 if (url.StartsWith("data:image/"))
                 {
@@ -39,11 +40,12 @@ namespace LanteMex.Src.Support.FeedResources
                     // "data:image/png;base64,AAA" decodes "AAA".
                     byte[] bytes = Base64.Decode(url.Split(';')[1].Substring(7), Base64Flags.Default);
                     Bitmap bitmap = BitmapFactory.DecodeByteArray(bytes, 0, bytes.Length);
-                    FileStream stream = new FileStream(fileName, FileMode.OpenOrCreate);
-                    // Every embedded image is re-encoded as PNG at quality 100, whatever its
-                    // original format.
-                    bitmap.Compress(Bitmap.CompressFormat.Png, 100, stream);
-                    stream.Close();
+                    using (FileStream stream = new FileStream(fileName, FileMode.OpenOrCreate))
+                    {
+                        // Every embedded image is re-encoded as PNG at quality 100, whatever its
+                        // original format.
+                        bitmap.Compress(Bitmap.CompressFormat.Png, 100, stream);
+                    }
                 }
                 else
                 {
@@ -89,6 +91,7 @@ namespace LanteMex.Src.Support.FeedResources
                         catch (Exception ex)
                         {
                             AppLogger.LogError("Download Media :" + url, ex);
+                            fileName = null;
                         }
                     }
                     finally
@@ -123,6 +126,7 @@ namespace LanteMex.Src.Support.FeedResources
             catch (Exception ex)
             {
                 AppLogger.LogError("Download Media :" + url, ex);
+                fileName = null;
             }
             return fileName;
         }

@@ -102,8 +102,8 @@ namespace LanteMex.Src.Support.FeedResources
                 int ThreadCount = 0;
                 for (int j = 0; j < MAXIMUM_DOWNLAOD_THREAD; j++)
                 {
-                    // Once the last feed is started, SetIsLoading(false) also stops the rest of
-                    // the batch loop.
+                    // The flag stays set until the last batch is done, so Load refuses a second
+                    // load meanwhile; the break below ends the batch loop at the last feed.
                     if (IsLoading())
                     {
                         Thread t = new Thread(ReadRssFeedThread);
@@ -113,7 +113,6 @@ namespace LanteMex.Src.Support.FeedResources
                     ThreadCount++;
                     if (i >= count)
                     {
-                        SetIsLoading(false);
                         break;
                     }
                 }
@@ -139,8 +138,11 @@ namespace LanteMex.Src.Support.FeedResources
                 LanteMex.Core.IFeed RssFeed = Factory.CreateFeed(feedUri);
                 if (RssFeed != null)
                 {
-                    // Several threads add to this list at once without a lock.
-                    rssFeeds.Add(RssFeed);
+                    // Several threads of a batch add to this list at once.
+                    lock (rssFeeds)
+                    {
+                        rssFeeds.Add(RssFeed);
+                    }
                     List<BaseFeedItem> items = RssFeed.Items;
                     string iconUrl = RssFeed.FeedIconUri;
                     // Only http(s) icon URLs are passed on; relative or other-scheme icons become

@@ -78,7 +78,10 @@ namespace LanteMex.Src.Support.FeedResources
         {
             SetKeepDownloading(true);
             QueueItem item = new QueueItem(url, type, feedId, itemId, priority);
-            queue.Add(item);
+            lock (lockObj)
+            {
+                queue.Add(item);
+            }
         }
 
         [MethodImpl(MethodImplOptions.Synchronized)]
@@ -103,7 +106,10 @@ namespace LanteMex.Src.Support.FeedResources
             {
                 StopDownload();
             }
-            queue.Clear();
+            lock (lockObj)
+            {
+                queue.Clear();
+            }
         }
 
         /// <summary>
@@ -156,14 +162,17 @@ namespace LanteMex.Src.Support.FeedResources
                 int totalToDownload = 0;
                 for (int i = 0; i < MAXIMUM_DOWNLAOD_THREAD; i++)
                 {
-                    if (ShouldKeepDownloading())
+                    // Checked and indexed under the queue lock, so a StopDownload that clears the
+                    // queue cannot come between them; only started threads are waited for.
+                    lock (lockObj)
                     {
-                        new Thread(DownloadItemThread).Start(queue[firstIndex]);
-                        firstIndex++;
+                        if (ShouldKeepDownloading())
+                        {
+                            new Thread(DownloadItemThread).Start(queue[firstIndex]);
+                            firstIndex++;
+                            totalToDownload++;
+                        }
                     }
-                    // This counts a slot even when no thread was started because downloading was
-                    // stopped. The wait below then depends on that slot never completing.
-                    totalToDownload++;
                     if (firstIndex >= total)
                     {
                         // Hitting the end of the queue clears the flag, so the outer loop exits
@@ -251,21 +260,24 @@ namespace LanteMex.Src.Support.FeedResources
                 // page, so the thumbnail download fetches that image.
                 if (result.Success && !result.ImageUrl.IsNullOrEmpty())
                 {
-                    foreach (var it in queue.Where(x => x.ItemId == item.ItemId && x.Type == QueueItem.QueueItemTypes.Thumbnail))
+                    lock (lockObj)
                     {
-                        it.Url = result.ImageUrl;
+                        foreach (var it in queue.Where(x => x.ItemId == item.ItemId && x.Type == QueueItem.QueueItemTypes.Thumbnail))
+                        {
+                            it.Url = result.ImageUrl;
+                        }
                     }
                 }
                 resourceInterface.OnItemDownloadComplete(false, item.ItemId, item.Type, result);
                 if (!result.Success)
                 {
-                    numErrors++;
+                    Interlocked.Increment(ref numErrors);
                 }
             }
             catch (Exception e)
             {
                 AppLogger.LogError("downloadHtml:" + url, e);
-                numErrors++;
+                Interlocked.Increment(ref numErrors);
                 if (numErrors > ERROR_FAIL_THRESHOLD)
                 {
                     resourceInterface.ReportError(AppCommon.ErrorTypes.DownloadError, "There was an error retrieving articles.", e.Message);
@@ -320,7 +332,7 @@ namespace LanteMex.Src.Support.FeedResources
             catch (Exception exception)
             {
                 AppLogger.LogError("downloadThumbnail", exception);
-                numErrors++;
+                Interlocked.Increment(ref numErrors);
                 if (numErrors > ERROR_FAIL_THRESHOLD)
                 {
                     resourceInterface.ReportError(AppCommon.ErrorTypes.DownloadError, "There was an error retrieving thumbnails.", exception.Message);
@@ -345,10 +357,11 @@ namespace LanteMex.Src.Support.FeedResources
             }
             catch (Exception exception)
             {
-                numErrors++;
+                AppLogger.LogError("downloadImage", exception);
+                Interlocked.Increment(ref numErrors);
                 if (numErrors > ERROR_FAIL_THRESHOLD)
                 {
-                    AppLogger.LogError("downloadImage", exception);
+                    StopDownload();
                 }
             }
         }
@@ -387,7 +400,7 @@ namespace LanteMex.Src.Support.FeedResources
             catch (Exception exception)
             {
                 AppLogger.LogError("downloadMediaContent", exception);
-                numErrors++;
+                Interlocked.Increment(ref numErrors);
                 if (numErrors > ERROR_FAIL_THRESHOLD)
                 {
                     resourceInterface.ReportError(AppCommon.ErrorTypes.DownloadError, "There was an error retrieving MediaContent.", exception.Message);
@@ -417,7 +430,7 @@ namespace LanteMex.Src.Support.FeedResources
             catch (Exception exception)
             {
                 AppLogger.LogError("DownloadFeedIcon", exception);
-                numErrors++;
+                Interlocked.Increment(ref numErrors);
                 if (numErrors > ERROR_FAIL_THRESHOLD)
                 {
                     StopDownload();

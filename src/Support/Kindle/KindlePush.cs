@@ -11,6 +11,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using System.Text;
 
@@ -71,11 +72,11 @@ namespace LanteMex.Src.Support.Kindle
                         StringBuilder sbTableOfContent = new StringBuilder();
                         StringBuilder sbinner = new StringBuilder(template);
                         var category = conn.Get<FeedCategory>(feed.CategoryId);
-                        // Category and feed names go into the file name unchanged, so two feeds
-                        // with the same category and feed name write to the same file and the
-                        // later one wins.
+                        // Category and feed names go into the file name with the characters a file
+                        // name cannot hold replaced, so two feeds with the same category and feed
+                        // name write to the same file and the later one wins.
                         var fileName = Path.Combine(GlobalContext.Instance.KindleFolder,
-                            $"JReader-{category.Name}-{feed.Name}.html");
+                            string.Join("_", $"JReader-{category.Name}-{feed.Name}.html".Split(Path.GetInvalidFileNameChars())));
 
                         sbinner.Replace("$J_TITLE$", category.Name);
                         sbinner.Replace("$J_SUB_TITLE$", feed.Name);
@@ -87,13 +88,13 @@ namespace LanteMex.Src.Support.Kindle
                             .OrderByDescending(x => x.Id).ToList().ForEach(
                                 (x =>
                                     {
-                                        sbTableOfContent.AppendFormat("<a href=\"#chap{0}\"><h3>{0}:{1}</h3></a>\n\t", i, x.Title);
+                                        sbTableOfContent.AppendFormat("<a href=\"#chap{0}\"><h3>{0}:{1}</h3></a>\n\t", i, WebUtility.HtmlEncode(x.Title));
 
                                         // Articles are appended after the template text, so the
                                         // template is expected to end before the closing body tag,
                                         // which is added after the loop.
                                         sbinner.AppendFormat("<a name=\"chap{0}\" />\n\t", i);
-                                        sbinner.AppendFormat("<h2>{0}</h2>\n\t", x.Title);
+                                        sbinner.AppendFormat("<h2>{0}</h2>\n\t", WebUtility.HtmlEncode(x.Title));
 
                                         var feedSb = MediaUtils.GetFeedContentHtml(x);
                                         // An article with no stored HTML body falls back to its
@@ -186,7 +187,7 @@ namespace LanteMex.Src.Support.Kindle
 
         /// <summary>
         /// Writes only text and an opening "&lt;p&gt;" per p element; no closing tags are written,
-        /// and entities in text are decoded.
+        /// and text is written HTML-encoded.
         /// </summary>
         public static void ConvertTo(HtmlNode node, TextWriter outText)
         {
@@ -218,9 +219,9 @@ namespace LanteMex.Src.Support.Kindle
                     // check the text is meaningful and not a bunch of whitespaces
                     if (html.Trim().Length > 0)
                     {
-                        // Decoding entities here means characters such as "<" from the page are
-                        // written raw into the book.
-                        outText.Write(HtmlEntity.DeEntitize(html));
+                        // Entities are decoded, then characters such as "<" are encoded again
+                        // for the HTML book.
+                        outText.Write(WebUtility.HtmlEncode(HtmlEntity.DeEntitize(html)));
                     }
                     break;
 
