@@ -79,6 +79,21 @@ namespace LanteMex.Tests
         }
 
         [Fact]
+        public void Rebind_QueuesSendsUntilTheNewServiceConnects()
+        {
+            Send(Codes.StopDataLoad, null);
+            Assert.True(WaitFor(() => receiver.Has(Codes.FullLoadComplete)));
+            // With the main screen gone too, the service stops once this client unbinds.
+            Run("back");
+            manager.DoUnbindService();
+            Run("wait 0.2");
+
+            manager.DoBindService();
+            Send(Codes.StopDataLoad, null);
+            Assert.True(WaitFor(() => receiver.All.Count(c => c == Codes.FullLoadComplete) == 2), string.Join(",", receiver.All));
+        }
+
+        [Fact]
         public void LoadFeedContentAndThumb_ReportTheRequestedArticle()
         {
             server.Add("/a1", "text/html", Page("<div class='story'><p>Story one.</p></div>"));

@@ -95,10 +95,13 @@ namespace LanteMex.Src.SystemComponent.Services
             if (resourceServiceBound)
             {
                 // Sent while still bound; after UnbindService the message could not reach the
-                // service.
-                SendMessageToService(ResourceService.MessageCodes.UnregisterClient);
+                // service. Before the connection is up the service has not registered this client.
+                if (resourceMessenger != null)
+                    SendMessageToService(ResourceService.MessageCodes.UnregisterClient);
                 context.UnbindService(resourceServiceConnection);
                 resourceServiceBound = false;
+                // The old binder is gone; sends queue until the next connect.
+                resourceMessenger = null;
             }
         }
 
