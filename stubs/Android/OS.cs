@@ -34,6 +34,11 @@ namespace Android.OS
         {
             return values.TryGetValue(key, out var value) ? value as string : null;
         }
+
+        public bool ContainsKey(string key)
+        {
+            return values.ContainsKey(key);
+        }
     }
 
     public sealed class Looper : Java.Lang.Object

@@ -53,7 +53,7 @@ namespace LanteMex.Tests
             AddFeed("/feed2.xml", true);
             AddFeed("/feed3.xml", false);
 
-            // Feed id -1 asks for every active feed (a message without it asks for feed 0).
+            // Feed id -1 asks for every active feed.
             Send(Codes.LoadData, -1, ResourceService.ExtraKeys.FeedId);
             Assert.True(WaitFor(() => receiver.Has(Codes.FullLoadComplete)), string.Join(",", receiver.All));
             Assert.Equal(3, receiver.All.Count(c => c == Codes.FeedLoaded));
@@ -76,6 +76,18 @@ namespace LanteMex.Tests
             Assert.Equal(b1.LocalMediaContentUrl, b1.LocalThumbnailUrl);
             Assert.True(Article("C1").IsHtmlDownloaded);
             Assert.DoesNotContain("/c1", server.Requests);
+        }
+
+        [Fact]
+        public void LoadData_UnknownFeedEndsTheLoadAndNoFeedIdLoadsEveryFeed()
+        {
+            server.Add("/feed1.xml", "application/xml", Rss(Item("A1", "/a1", "")));
+            AddFeed("/feed1.xml", false);
+
+            Send(Codes.LoadData, 999, ResourceService.ExtraKeys.FeedId);
+            Assert.True(WaitFor(() => receiver.Has(Codes.FullLoadComplete)));
+            Send(Codes.LoadData, null);
+            Assert.True(WaitFor(() => receiver.Has(Codes.FeedLoaded)), string.Join(",", receiver.All));
         }
 
         [Fact]

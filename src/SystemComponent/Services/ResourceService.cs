@@ -223,9 +223,13 @@ namespace LanteMex.Src.SystemComponent.Services
         }
         private void SendMsgToAll(int what, Bundle bundle)
         {
-            for (int i = 0; i < clients.Count; i++)
+            // Locked against register/unregister on the main thread while a loader thread broadcasts.
+            lock (clients)
             {
-                SendMsg(i, what, bundle);
+                for (int i = 0; i < clients.Count; i++)
+                {
+                    SendMsg(i, what, bundle);
+                }
             }
         }
         private static void ClearDigesterCache()
@@ -262,7 +266,7 @@ namespace LanteMex.Src.SystemComponent.Services
         /// </summary>
         private void UnregisterClient(Messenger client)
         {
-            clients.Remove(client);
+            lock (clients) clients.Remove(client);
 
             //Checks if this ResourceService is not in use and not loading data before stopping it. 
             if (clients.Count == 0 && !loadInProgress)
@@ -906,21 +910,21 @@ namespace LanteMex.Src.SystemComponent.Services
                     case MessageCodes.RegisterClient:
                         // Reply messengers are kept in arrival order. SendMsgToAll and
                         // SendMsg(int, ...) address clients by their index in this list.
-                        serviceInstance.clients.Add(msg.ReplyTo);
+                        lock (serviceInstance.clients) serviceInstance.clients.Add(msg.ReplyTo);
                         serviceInstance.SendMsg(msg.ReplyTo, (int)MessageCodes.ClientRegistered, null);
                         break;
                     case MessageCodes.UnregisterClient:
                         serviceInstance.UnregisterClient(msg.ReplyTo);
                         break;
                     case MessageCodes.LoadData:
-                        if (msg.Data == null)
+                        // Message.Data is never null, so a message without a feed id is told
+                        // apart by the missing key and loads all feeds.
+                        if (!msg.Data.ContainsKey(ExtraKeys.FeedId.ToString()))
                         {
                             serviceInstance.LoadData();
                         }
                         else
                         {
-                            // Bundle.GetInt returns 0 when the key is absent, which selects feed
-                            // id 0 rather than all feeds.
                             int feedId = msg.Data.GetInt(ExtraKeys.FeedId.ToString());
                             serviceInstance.LoadData(feedId);
                         }

@@ -158,7 +158,7 @@ namespace LanteMex.Src.UI.Activities
                     }
                     else
                     {
-                        // The service reads a missing feed id as 0, so every feed is asked for as -1.
+                        // Feed id -1 asks for every active feed.
                         Bundle bundle = new Bundle();
                         bundle.PutInt(ResourceService.ExtraKeys.FeedId.ToString(), -1);
                         serviceManager.SendMessageToService(ResourceService.MessageCodes.LoadData, bundle);
