@@ -44,6 +44,21 @@ namespace LanteMex.Tests
         }
 
         [Fact]
+        public void Start_AfterADenialAsksAgainOnTheNextStart()
+        {
+            string root = Path.Combine(Android.OS.Environment.ExternalStorageDirectory.Path, "phone");
+            var phone = new Device(root);
+            phone.Boot();
+            phone.Run("dialog negative");
+
+            var again = new Device(root);
+            again.Boot();
+            // The rationale first, then the permission dialog again.
+            string output = again.Run("dialog positive") + again.Run("dialog positive") + MainScreen(again);
+            Assert.Contains("== MainActivity", output);
+        }
+
+        [Fact]
         public void Alarm_WithNoScreenBoundRefreshesThenCleansUpOldArticles()
         {
             using (var server = new LocalServer())

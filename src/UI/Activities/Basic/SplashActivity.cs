@@ -40,22 +40,19 @@ namespace LanteMex.Src.UI.Activities.Basic
             {
             }
 
-            // Startup tasks run only once storage permission is granted. If the rationale is
-            // shown, nothing else happens in this path and the splash screen stays.
+            // Startup tasks run only once storage permission is granted. After an earlier denial
+            // the rationale is shown and the permission is asked for again.
             if (ContextCompat.CheckSelfPermission(this, Android.Manifest.Permission.WriteExternalStorage) != Android.Content.PM.Permission.Granted)
             {
                 if (ActivityCompat.ShouldShowRequestPermissionRationale(this, Android.Manifest.Permission.WriteExternalStorage))
                 {
                     MessageBox.ShowWarningMessage(this, Resource.String.apiaccessneeded);
                 }
-                else
-                {
-                    // Both read and write are requested, but the result handler checks only the
-                    // first entry, the read grant.
-                    ActivityCompat.RequestPermissions(this,
-                                    new String[] { Android.Manifest.Permission.ReadExternalStorage, Android.Manifest.Permission.WriteExternalStorage },
-                                    WRITE_EXTERNAL_STORAGE_REQUEST_CODE);
-                }
+                // Both read and write are requested, but the result handler checks only the
+                // first entry, the read grant.
+                ActivityCompat.RequestPermissions(this,
+                                new String[] { Android.Manifest.Permission.ReadExternalStorage, Android.Manifest.Permission.WriteExternalStorage },
+                                WRITE_EXTERNAL_STORAGE_REQUEST_CODE);
             }
             else
             {
