@@ -25,11 +25,14 @@ namespace LanteMex.Tests
             Assert.Equal("gb2312", added.Encoding);
 
             int row = Rows().FindIndex(d => d.Id == added.Id);
-            string screen = Run("row android:list " + row, "type fd_edittext_description Second", "menu menuitem_save", "wait 0.6", "screen");
+            string screen = Run("row android:list " + row, "type fd_edittext_description Second", "pick fd_spinner_encoding 0",
+                "menu menuitem_save", "screen");
             Assert.Contains("Mine | Second", screen);
+            Assert.Equal("", Db(c => c.Get<WebPageDigester>(added.Id)).Encoding);
 
             Db(c => c.Insert(new FeedAndDigester { FeedId = 1, WebPageDigesterId = added.Id, Sequence = 1 }));
-            screen = Run("hold android:list " + row, "menu 10", "dialog positive", "wait 0.6", "screen");
+            // The list shows the change at once.
+            screen = Run("hold android:list " + row, "menu 10", "dialog positive", "screen");
             Assert.DoesNotContain("Mine", screen);
             Assert.Equal(0, Db(c => c.Table<WebPageDigester>().Where(d => d.Id == added.Id).Count()));
             Assert.Equal(0, Db(c => c.Table<FeedAndDigester>().Count()));
@@ -41,7 +44,9 @@ namespace LanteMex.Tests
             OpenMain();
             List<WebPageDigester> rows = Rows();
             int system = rows.FindIndex(d => d.DigesterType == WebPageDigester.DigesterTypes.System);
-            string output = Run("menu menu_digester", "hold android:list " + system, "menu 10", "dialog positive");
+            // An edited system digester stays a system one.
+            string output = Run("menu menu_digester", "row android:list " + system, "type fd_edittext_description Mine",
+                "menu menuitem_save", "hold android:list " + system, "menu 10", "dialog positive");
             Assert.Contains(GlobalContext.Instance.GetString(Resource.String.system_feeds_cannot_modified), output);
             Assert.Equal(rows.Count, Rows().Count);
 

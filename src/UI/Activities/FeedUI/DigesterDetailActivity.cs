@@ -122,10 +122,11 @@ namespace LanteMex.Src.UI.Activities.FeedUI
 
                 userAgentSpinner.ItemSelected += (UserAgentSpinner_ItemSelected);
 
-                // If loading by id failed, digester stays null and the screen shows as Add, but
-                // isNewRecord is still false.
+                // If loading by id failed, digester stays null and the screen shows as Add, and a
+                // save adds a new record.
                 if (digester == null)
                 {
+                    isNewRecord = true;
                     this.SetTitle(Resource.String.Add);
                 }
                 else
@@ -208,12 +209,14 @@ namespace LanteMex.Src.UI.Activities.FeedUI
                 digester.ContentPattern = txtContentPattern.Text;
                 digester.ImageCaptionPattern = txtImageCaptionPattern.Text;
                 digester.ImageUrlPattern = txtImageUrlPattern.Text;
-                // Every save stores the type as Digester.
-                digester.DigesterType = WebPageDigester.DigesterTypes.Digester;
+                // A new record is stored as Digester; an edited one keeps its type.
+                if (isNewRecord)
+                {
+                    digester.DigesterType = WebPageDigester.DigesterTypes.Digester;
+                }
 
-                // Choosing "(Default)" leaves Encoding as it was, so an edited record cannot be
-                // reset to the default encoding from here.
-                if (encodingSpinner.SelectedItemPosition > 0)
+                // Choosing "(Default)" stores the default (empty) encoding.
+                if (encodingSpinner.SelectedItemPosition >= 0)
                 {
                     digester.Encoding = encodingValues[encodingSpinner.SelectedItemPosition].IfNullTrim();
                 }

@@ -59,8 +59,8 @@ namespace LanteMex.Src.UI.Activities.FeedUI
             SupportActionBar.SetDisplayHomeAsUpEnabled(true);
             SupportActionBar.SetDisplayShowHomeEnabled(false);
 
-            // If the query throws, the error is only logged and the list keeps its earlier
-            // contents, which may be empty or left over from a previous visit.
+            // If the query throws, the error is shown and the list is left empty rather than
+            // holding rows from a previous visit.
             SQLiteConnection conn = DatabaseHelper.OpenConnection();
             try
             {
@@ -69,6 +69,8 @@ namespace LanteMex.Src.UI.Activities.FeedUI
             catch (Exception ex)
             {
                 AppLogger.LogError("OnCreate", ex);
+                list = new List<WebPageDigester>();
+                MessageBox.ShowWarningMessage(this, ex.GetErrorMessage());
             }
             finally
             {
@@ -166,6 +168,7 @@ namespace LanteMex.Src.UI.Activities.FeedUI
                         catch (Exception ex)
                         {
                             AppLogger.LogError("OnContextItemSelected", ex);
+                            MessageBox.ShowWarningMessage(this, ex.GetErrorMessage());
                         }
                         finally
                         {
@@ -212,8 +215,10 @@ namespace LanteMex.Src.UI.Activities.FeedUI
                     }
                 }
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                AppLogger.LogError("OnActivityResult", ex);
+                MessageBox.ShowWarningMessage(this, ex.GetErrorMessage());
             }
         }
         #endregion
@@ -224,17 +229,12 @@ namespace LanteMex.Src.UI.Activities.FeedUI
         }
 
         /// <summary>
-        /// The list field has already been replaced by the time this runs. Only the adapter's
-        /// redraw is delayed, by 500 ms, on a Handler bound to the calling thread's looper.
+        /// The list field has already been replaced by the time this runs, so the adapter is told
+        /// at once, before the list can lay out or be touched with the old count.
         /// </summary>
         void RefreshList()
         {
-            Handler handler = new Handler();
-            handler.PostDelayed(() =>
-            {
-                listAdapter.NotifyDataSetChanged();
-            }, 500);
-
+            listAdapter.NotifyDataSetChanged();
         }
 
         #region Inner Class
