@@ -125,11 +125,12 @@ namespace LanteMex.Tests
 
                 Run("hold feedList 0", "menu " + FeedListFragment.CONTEXTMENU_EDIT_ID, "menu action_feed_digester");
                 Assert.IsType<FeedAndDigestersActivity>(dev.CurrentActivity);
-                Run("row android:list 0", "row android:list 1", "drag android:list 0 1", "back");
+                // Ticked rows move up on a drop; the last row, ticked after the drop, is saved last as shown.
+                Run("row android:list 0", "row android:list 1", "row android:list 3", "drag android:list 0 1", "row android:list 3", "back");
 
                 int[] saved = Db(c => c.Table<FeedAndDigester>().Where(x => x.FeedId == feed).OrderBy(x => x.Sequence)
                     .ToList().Select(x => x.WebPageDigesterId).ToArray());
-                Assert.Equal(new[] { digesters[1], digesters[0] }, saved);
+                Assert.Equal(new[] { digesters[1], digesters[0], digesters[3], digesters[2] }, saved);
 
                 // The "main" digester, dragged first, is tried before the "article" one.
                 RunUntil(GlobalContext.Instance.GetString(Resource.String.msg_refresh_complete), "back", "menu menu_refreshFeeds");

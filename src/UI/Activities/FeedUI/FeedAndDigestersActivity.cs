@@ -58,7 +58,8 @@ namespace LanteMex.Src.UI.Activities.FeedUI
             /// <summary>
             /// Renumbers the rows between from and to so that the Sequence values stay contiguous.
             /// For example, with from=1 and to=3, item 1 gets 3 and items 2 and 3 get 1 and 2. This
-            /// assumes Sequence already equals the list index, which InitDigesterSelector sets up.
+            /// assumes Sequence already equals the list index, which InitDigesterSelector sets up
+            /// and the renumbering after the sort below keeps.
             /// </summary>
             public void drop(int from, int to)
             {
@@ -83,6 +84,10 @@ namespace LanteMex.Src.UI.Activities.FeedUI
 
                 //sequence by selected
                 list = list.OrderByDescending(x => x.Selected ? 1 : 0).ThenBy(x => x.Sequence).ToList();
+                for (int i = 0; i < list.Count; i++)
+                {
+                    list[i].Sequence = i;
+                }
 
                 activity.listAdapter.NotifyDataSetChanged();
             }
