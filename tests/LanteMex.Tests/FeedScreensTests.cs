@@ -54,14 +54,19 @@ namespace LanteMex.Tests
         public void RecommendedFeeds_TickedFeedsSavedOnBackWithTheirDigesters()
         {
             OpenMain();
-            string screen = Run("menu menu_add_feed_recommend", "row list_view_recommended_feed_categories 2", "wait 0.3",
+            Run("menu menu_add_feed_recommend", "row list_view_recommended_feed_categories 2", "wait 0.3",
                 "tap list_view_recommended_feeds 0 checkbox_recommended_feed",
                 "tap list_view_recommended_feeds 1 checkbox_recommended_feed",
-                "tap list_view_recommended_feeds 1 checkbox_recommended_feed", "back", "screen");
+                "tap list_view_recommended_feeds 1 checkbox_recommended_feed", "screen",
+                // The grid shows the next category's feeds at once.
+                "row list_view_recommended_feed_categories 3", "tap list_view_recommended_feeds 0 checkbox_recommended_feed");
+            string screen = Run("back", "screen");
 
             Assert.Contains("Science | Science 1", screen);
+            Assert.Contains("Blogs | Blogs 1", screen);
             Assert.DoesNotContain("Science 2", screen);
-            Feed feed = Db(c => c.Table<Feed>().Single());
+            Assert.Equal(2, Db(c => c.Table<Feed>().Count()));
+            Feed feed = Db(c => c.Table<Feed>().Single(x => x.Name == "Science 1"));
             Assert.Equal(3, Db(c => c.Table<FeedAndDigester>().Single(x => x.FeedId == feed.Id)).WebPageDigesterId);
         }
     }

@@ -143,6 +143,7 @@ namespace LanteMex.Src.UI.Activities
                                 catch (System.Exception ex)
                                 {
                                     AppLogger.LogError("OnBackPressed", ex);
+                                    MessageBox.ShowToastMessage(ex.GetErrorMessage());
                                 }
                                 finally
                                 {
@@ -175,8 +176,8 @@ namespace LanteMex.Src.UI.Activities
         {
             mGridViewFeedList.Visibility = ViewStates.Visible;
             feedListByCategory = feedList[position];
-            // The refresh is posted 100 ms later, after the grid has been made visible.
-            new Handler().PostDelayed(() => { feedAdapter.NotifyDataSetChanged(); }, 100);
+            // The grid is told at once, so it never shows or hands out rows of the old category.
+            feedAdapter.NotifyDataSetChanged();
         }
 
         #region 相关操作
@@ -328,7 +329,10 @@ namespace LanteMex.Src.UI.Activities
                 {
                     try
                     {
-                        holder.Imageview.SetImageDrawable(Android.Graphics.Drawables.Drawable.CreateFromStream(Application.Context.Assets.Open("feed_icons/" + categoryList[position].Icon), null));
+                        using (var icon = Application.Context.Assets.Open("feed_icons/" + categoryList[position].Icon))
+                        {
+                            holder.Imageview.SetImageDrawable(Android.Graphics.Drawables.Drawable.CreateFromStream(icon, null));
+                        }
                     }
                     catch (System.Exception)
                     {
