@@ -62,7 +62,7 @@ namespace LanteMex.Src.UI.Fragments.Basic
             return base.OnCreateView(inflater, container, savedInstanceState);
         }
 
-        public void onActivityCreated(Bundle savedInstanceState)
+        public override void OnActivityCreated(Bundle savedInstanceState)
         {
             base.OnActivityCreated(savedInstanceState);
             // Data is requested only on a fresh start, not when state is restored.
@@ -72,7 +72,7 @@ namespace LanteMex.Src.UI.Fragments.Basic
             }
         }
 
-        public void requestData() { }
+        public virtual void requestData() { }
 
         private void _layoutInit(LayoutInflater inflater, Bundle savedInstanceSate)
         {
@@ -87,7 +87,7 @@ namespace LanteMex.Src.UI.Fragments.Basic
             return rootView.FindViewById(viewId);
         }
 
-        protected void layoutInit(LayoutInflater inflater, Bundle savedInstanceSate) { }
+        protected virtual void layoutInit(LayoutInflater inflater, Bundle savedInstanceSate) { }
 
     }
 }
