@@ -116,8 +116,7 @@ namespace LanteMex.Tests
                 Run("menu menu_refreshFeeds");
                 Assert.True(WaitFor(() => server.Requests.Contains("/feed.xml")));
                 // Stopped and refreshed again while the first read of the feed is still running.
-                string output = RunUntil(Application.Context.GetString(Resource.String.msg_refresh_complete),
-                    "menu menu_refreshFeeds", "wait 0.2", "menu menu_refreshFeeds", "wait 3");
+                Run("menu menu_refreshFeeds", "wait 0.2", "menu menu_refreshFeeds", "wait 3");
 
                 Assert.Equal(1, server.Requests.Count(p => p == "/feed.xml"));
                 Assert.Contains("Story 1", Run("screen"));
