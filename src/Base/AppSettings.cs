@@ -21,7 +21,7 @@ namespace LanteMex.Src.Base {
 				prefDownloadOverWifiOnly = res.GetString(Resource.String.pkey_download_over_wifi_only);
 				prefDownloadImage = res.GetString(Resource.String.pkey_enable_download_image);
 				prefDownloadThreads = res.GetString(Resource.String.pkey_download_threads);
-				prefSycInterval = res.GetString(Resource.String.pkey_sync_inverval);
+				prefSyncInterval = res.GetString(Resource.String.pkey_sync_inverval);
 				prefLookUpDictionary = res.GetString(Resource.String.pkey_look_up_dictionary);
 				prefShowMdictWindowBesideWord = res.GetString(Resource.String.pkey_show_mdict_window_beside_word);
 				prefLandscapeMode = res.GetString(Resource.String.pkey_landscape_mode);
@@ -44,7 +44,7 @@ namespace LanteMex.Src.Base {
 				prefSmtpHost = res.GetString(Resource.String.pkey_smtp_host);
 				prefSmtpPort = res.GetString(Resource.String.pkey_smtp_port);
 				prefSmtpSecure = res.GetString(Resource.String.pkey_smtp_secure);
-				prefHasVirtualNaviationBar = res.GetString(Resource.String.pkey_has_virtual_navigation_bar);
+				prefHasVirtualNavigationBar = res.GetString(Resource.String.pkey_has_virtual_navigation_bar);
 				prefThemeColor = res.GetString(Resource.String.pkey_theme_color);
 
 
@@ -54,8 +54,8 @@ namespace LanteMex.Src.Base {
 				prefDefaultEnableBackgroundSync = Convert.ToBoolean(res.GetString(Resource.String.default_enable_background_sync));
 				prefDefaultDownloadOverWifiOnly = Convert.ToBoolean(res.GetString(Resource.String.default_download_over_wifi_only));
 				prefDefaultDownloadImage = Convert.ToBoolean(res.GetString(Resource.String.default_enable_download_image));
-				prefDefaultSycInterval = Convert.ToInt32(res.GetString(Resource.String.default_download_threads));
-				prefDefaultSycInterval = Convert.ToInt32(res.GetString(Resource.String.default_sync_interval));
+				prefDefaultSyncInterval = Convert.ToInt32(res.GetString(Resource.String.default_download_threads));
+				prefDefaultSyncInterval = Convert.ToInt32(res.GetString(Resource.String.default_sync_interval));
 				prefDefaultLookUpDictionary = res.GetString(Resource.String.default_look_up_dictionary);
 				prefDefaultShowMdictWindowBesideWord = Convert.ToBoolean(res.GetString(Resource.String.default_show_mdict_window_beside_word));
 				prefDefaultLandscapeMode = Convert.ToBoolean(res.GetString(Resource.String.default_landscape_mode));
@@ -64,7 +64,7 @@ namespace LanteMex.Src.Base {
 				prefDefaultArticleFont = res.GetString(Resource.String.default_article_font);
 				prefDefaultShowAnimationWhenViewArticle = Convert.ToBoolean(res.GetString(Resource.String.default_show_animation_view_article));
 				prefDefaultFullscreenReadingMode = res.GetString(Resource.String.default_fullscreen_reading_mode).IfNullOrEmpty(false);
-				prefDefaultHasVirtualNaviationBar = res.GetString(Resource.String.default_has_virtual_navigation_bar).IfNullOrEmpty(false);
+				prefDefaultHasVirtualNavigationBar = res.GetString(Resource.String.default_has_virtual_navigation_bar).IfNullOrEmpty(false);
 				prefDefaultArticleTitleFontSize = res.GetString(Resource.String.default_article_title_font_size);
 				prefDefaultArticleFontSize = res.GetString(Resource.String.default_article_font_size);
 				prefDefaultPlayVideoWithSystemPlayer = res.GetString(Resource.String.default_play_video_with_system_player).IfNullOrEmpty(false);
@@ -133,19 +133,19 @@ namespace LanteMex.Src.Base {
 		/// Numeric settings are stored as strings, so the getter reads text and converts it.
 		/// Defaulting to "" hands the conversion the case where nothing is stored.
 		/// </summary>
-		public long PrefSycInterval {
+		public long PrefSyncInterval {
 			get {
-				return appPrefs.GetString(prefSycInterval, "").IfNullOrEmpty(prefDefaultSycInterval);
+				return appPrefs.GetString(prefSyncInterval, "").IfNullOrEmpty(prefDefaultSyncInterval);
 			}
 			// Written back with ToString, so the getter reads the same text form.
-			set { appPrefs.Edit().PutString(prefSycInterval, value.ToString()).Commit(); }
+			set { appPrefs.Edit().PutString(prefSyncInterval, value.ToString()).Commit(); }
 		}
 
-		public bool PrefHasVirtualNaviationBar {
+		public bool PrefHasVirtualNavigationBar {
 			get{
-				return appPrefs.GetBoolean(prefHasVirtualNaviationBar, prefDefaultHasVirtualNaviationBar);
+				return appPrefs.GetBoolean(prefHasVirtualNavigationBar, prefDefaultHasVirtualNavigationBar);
 			}
-			set { appPrefs.Edit().PutBoolean(prefHasVirtualNaviationBar, value).Commit(); }
+			set { appPrefs.Edit().PutBoolean(prefHasVirtualNavigationBar, value).Commit(); }
 		}
 
 		public bool PrefFullscreenReadingMode {
@@ -200,7 +200,7 @@ namespace LanteMex.Src.Base {
 		/// <summary>
 		/// Stored as a string like the other numeric settings.
 		/// </summary>
-		public long getPrefDownloadThreads {
+		public long PrefDownloadThreads {
 			get {
 				return appPrefs.GetString(prefDownloadThreads, "").IfNullOrEmpty(prefDefaultDownloadThreads);
 			}
@@ -403,7 +403,7 @@ namespace LanteMex.Src.Base {
 		public static string prefDownloadThreads;
 		public static string prefLookUpDictionary;
 		public static string prefShowMdictWindowBesideWord;
-		public static string prefSycInterval;
+		public static string prefSyncInterval;
 		public static string prefLandscapeMode;
 		public static string prefDownloadTimeout;
 		public static string prefFullscreenReadingMode;
@@ -416,7 +416,7 @@ namespace LanteMex.Src.Base {
 		public static string prefTTSSpeechRate;
 		public static string prefNightReadingMode;
 		public static string prefAddSearchedWordToWordBook;
-		public static string prefHasVirtualNaviationBar;
+		public static string prefHasVirtualNavigationBar;
 		public static string prefKindleEmail;
 		public static string prefSmtpUserName;
 		public static string prefSmtpPassword;
@@ -435,7 +435,7 @@ namespace LanteMex.Src.Base {
 		public static long prefDefaultDownloadThreads;
 		public static string prefDefaultLookUpDictionary;
 		public static bool prefDefaultShowMdictWindowBesideWord;
-		public static long prefDefaultSycInterval;
+		public static long prefDefaultSyncInterval;
 		public static bool prefDefaultLandscapeMode;
 		public static int prefDefaultDownloadTimeout;
 		public static bool prefDefaultFullscreenReadingMode;
@@ -447,7 +447,7 @@ namespace LanteMex.Src.Base {
 		public static double prefDefaultTTSSpeechRate;
 		public static bool prefDefaultNightReadingMode;
 		public static bool prefDefaultAddSearchedWordToWordBook;
-		public static bool prefDefaultHasVirtualNaviationBar;
+		public static bool prefDefaultHasVirtualNavigationBar;
 
 		public static string prefLastLoadTime;
 		public static string prefLastArchiveTime;

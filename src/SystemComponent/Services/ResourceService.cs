@@ -310,7 +310,7 @@ namespace LanteMex.Src.SystemComponent.Services
             }
             if (enableService)
             {
-                long interval = GlobalContext.Instance.AppSettings.PrefSycInterval;
+                long interval = GlobalContext.Instance.AppSettings.PrefSyncInterval;
                 // The first sync is one interval from now. Rtc alarms do not wake a sleeping
                 // device, and inexact repeating lets the system batch them.
                 long nextTime = Java.Lang.JavaSystem.CurrentTimeMillis() + interval;

@@ -30,7 +30,7 @@ namespace  LanteMex.Src.UI.Activities.FeedUI
             base.OnCreate(savedInstanceState);
             // The layout is chosen by the virtual navigation bar setting; both layouts must
             // contain ArticleFragment.
-            SetContentView(GlobalContext.Instance.AppSettings.PrefHasVirtualNaviationBar ? Resource.Layout.ArticleContent : Resource.Layout.ArticleContentNo);
+            SetContentView(GlobalContext.Instance.AppSettings.PrefHasVirtualNavigationBar ? Resource.Layout.ArticleContent : Resource.Layout.ArticleContentNo);
 
             try
             {
