@@ -37,7 +37,7 @@ namespace LanteMex.Src.Base
         /// Xamarin needs this handle constructor to wrap the Java-side instance that Android
         /// creates.
         /// </summary>
-        public GlobalContext(IntPtr handle, JniHandleOwnership ownerShip) : base(handle, ownerShip)
+        public GlobalContext(IntPtr handle, JniHandleOwnership ownership) : base(handle, ownership)
         {
         }
 
@@ -179,7 +179,7 @@ namespace LanteMex.Src.Base
         /// folders be created. The first block catches everything, so the finally below always
         /// closes the connection.
         /// </summary>
-        public void StartupTaskes()
+        public void StartupTasks()
         {
             SQLiteConnection db = DatabaseHelper.OpenConnection();
             // 清除空的没有订阅的栏目

@@ -168,7 +168,7 @@ namespace LanteMex.Tests
         {
             File.WriteAllText(Path.Combine(GlobalContext.Instance.UserTemplateFolder, "mine.html"), "mine");
 
-            Assert.Equal("mine", MediaUtils.GetDisplayTempLate(Application.Context, "/user_template/mine.html").ToString());
+            Assert.Equal("mine", MediaUtils.GetDisplayTemplate(Application.Context, "/user_template/mine.html").ToString());
         }
 
         #region Helpers

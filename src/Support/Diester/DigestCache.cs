@@ -110,7 +110,7 @@ namespace LanteMex.Src.Support.Diester
         /// The lists are cleared together, checking only DigesterCache, which relies on InitCache
         /// setting them together.
         /// </summary>
-        public static void ClearChache()
+        public static void ClearCache()
         {
             if (DigesterCache != null)
             {

@@ -35,7 +35,7 @@ namespace LanteMex.Src.Support.FeedResources
         /// <summary>
         /// 最大下载力RSS的线程数
         /// </summary>
-        private const int MAXIMUM_DOWNLAOD_THREAD = 10;
+        private const int MAXIMUM_DOWNLOAD_THREAD = 10;
         /// <summary>
         /// 已完成加载的RSS数量
         /// </summary>
@@ -89,7 +89,7 @@ namespace LanteMex.Src.Support.FeedResources
         /// </summary>
         private void LoadThread()
         {
-            // Feeds are started in batches of up to MAXIMUM_DOWNLAOD_THREAD, and each batch is
+            // Feeds are started in batches of up to MAXIMUM_DOWNLOAD_THREAD, and each batch is
             // awaited before the next starts.
             int count = dbFeeds.Count;
             totalCompleted = 0;
@@ -100,7 +100,7 @@ namespace LanteMex.Src.Support.FeedResources
                 totalThreadCompleted = 0;
                 // ThreadCount is how many completions the batch waits for.
                 int ThreadCount = 0;
-                for (int j = 0; j < MAXIMUM_DOWNLAOD_THREAD; j++)
+                for (int j = 0; j < MAXIMUM_DOWNLOAD_THREAD; j++)
                 {
                     // The flag stays set until the last batch is done, so Load refuses a second
                     // load meanwhile; the break below ends the batch loop at the last feed.
@@ -166,13 +166,13 @@ namespace LanteMex.Src.Support.FeedResources
             }
             // This runs after either success or a caught error, so the batch wait in LoadThread
             // always ends.
-            IncreseTotalCompleted();
+            IncreaseTotalCompleted();
         }
         /// <summary>
         /// 添加已完成的线程进度
         /// </summary>
         [MethodImplAttribute(MethodImplOptions.Synchronized)]
-        void IncreseTotalCompleted()
+        void IncreaseTotalCompleted()
         {
             totalCompleted++;
             totalThreadCompleted++;

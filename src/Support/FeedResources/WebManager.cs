@@ -21,9 +21,9 @@ using System.Runtime.CompilerServices;
 namespace LanteMex.Src.Support.FeedResources
 {
     /// <summary>
-    /// Runs a queue of downloads in rounds of up to MAXIMUM_DOWNLAOD_THREAD worker threads,
+    /// Runs a queue of downloads in rounds of up to MAXIMUM_DOWNLOAD_THREAD worker threads,
     /// reporting each item through the resource interface and the whole run through
-    /// DownloadCompletetd.
+    /// DownloadCompleted.
     /// </summary>
     public class WebManager
     {
@@ -34,7 +34,7 @@ namespace LanteMex.Src.Support.FeedResources
         List<QueueItem> queue;
         volatile bool success = false;
         int numErrors = 0;
-        const int MAXIMUM_DOWNLAOD_THREAD = 10;
+        const int MAXIMUM_DOWNLOAD_THREAD = 10;
         volatile int totalCompleted;
         volatile int totalThreadCompleted;
         object lockObj = new object();
@@ -42,13 +42,13 @@ namespace LanteMex.Src.Support.FeedResources
         /// <summary>
         /// Starts with an empty handler, so the event has a target even when nobody has subscribed.
         /// </summary>
-        public event EventHandler<WebManagerEventArgs.DownloadCompletedEventArgs> DownloadCompletetd = (e, h) => { };
+        public event EventHandler<WebManagerEventArgs.DownloadCompletedEventArgs> DownloadCompleted = (e, h) => { };
 
         public WebManager(ResourceInterface service)
         {
             // This caps the process-wide thread pool, not just this instance; the workers below
             // are plain threads and are not limited by it.
-            ThreadPool.SetMaxThreads(MAXIMUM_DOWNLAOD_THREAD, MAXIMUM_DOWNLAOD_THREAD);
+            ThreadPool.SetMaxThreads(MAXIMUM_DOWNLOAD_THREAD, MAXIMUM_DOWNLOAD_THREAD);
             resourceInterface = service;
             context = service.getContext();
             queue = new List<QueueItem>();
@@ -160,7 +160,7 @@ namespace LanteMex.Src.Support.FeedResources
             {
                 totalThreadCompleted = 0;
                 int totalToDownload = 0;
-                for (int i = 0; i < MAXIMUM_DOWNLAOD_THREAD; i++)
+                for (int i = 0; i < MAXIMUM_DOWNLOAD_THREAD; i++)
                 {
                     // Checked and indexed under the queue lock, so a StopDownload that clears the
                     // queue cannot come between them; only started threads are waited for.
@@ -181,7 +181,7 @@ namespace LanteMex.Src.Support.FeedResources
                         break;
                     }
                 }
-                // Busy-waits until every thread in this round has called IncreseTotalCompleted;
+                // Busy-waits until every thread in this round has called IncreaseTotalCompleted;
                 // each worker calls it exactly once, whether it succeeds or fails.
                 while (totalThreadCompleted < totalToDownload)
                 {
@@ -189,7 +189,7 @@ namespace LanteMex.Src.Support.FeedResources
             }
             SetKeepDownloading(false);
             // Fires on the coordinator thread, not the UI thread.
-            DownloadCompletetd?.Invoke(this, new WebManagerEventArgs.DownloadCompletedEventArgs { Success = success, TotalCompleted = totalCompleted, DownloadTag = downloadTag });
+            DownloadCompleted?.Invoke(this, new WebManagerEventArgs.DownloadCompletedEventArgs { Success = success, TotalCompleted = totalCompleted, DownloadTag = downloadTag });
         }
 
         void DownloadItemThread(object para)
@@ -215,7 +215,7 @@ namespace LanteMex.Src.Support.FeedResources
             }
             // Runs after every item type, including types with no case, so the round counter
             // always reaches its target.
-            IncreseTotalCompleted();
+            IncreaseTotalCompleted();
         }
 
         void DownloadHtml(QueueItem item)
@@ -443,7 +443,7 @@ namespace LanteMex.Src.Support.FeedResources
         /// both counters.
         /// </summary>
         [MethodImpl(MethodImplOptions.Synchronized)]
-        void IncreseTotalCompleted()
+        void IncreaseTotalCompleted()
         {
             totalCompleted++;
             totalThreadCompleted++;

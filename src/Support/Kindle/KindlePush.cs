@@ -29,7 +29,7 @@ namespace LanteMex.Src.Support.Kindle
             CallResult result = new CallResult();
             try
             {
-                var template = MediaUtils.GetTempLate(context,
+                var template = MediaUtils.GetTemplate(context,
                     "kindle_template.html").ToString();
 
                 // retrieve data

@@ -58,10 +58,10 @@ namespace LanteMex.Src.Support.Tasks
                                     File.Delete(thumbnailPath);
                                 }
                                 //删除正文html文件
-                                string articalHtmlFile = MediaUtils.GetFeedContentHtmlFileName(item);
-                                if (File.Exists(articalHtmlFile))
+                                string articleHtmlFile = MediaUtils.GetFeedContentHtmlFileName(item);
+                                if (File.Exists(articleHtmlFile))
                                 {
-                                    File.Delete(articalHtmlFile);
+                                    File.Delete(articleHtmlFile);
                                 }
                             }
                             catch (IOException ex)
@@ -76,7 +76,7 @@ namespace LanteMex.Src.Support.Tasks
                         
                         Dictionary<string, int> paraObject = new Dictionary<string, int>();
                         paraObject["FeedId"] = feed.Id;
-                        paraObject["LefeTime"] = totalValidDays;
+                        paraObject["LifeTime"] = totalValidDays;
                         // A background thread clears the feed's media folder again with the same
                         // feed id and day count; the task does not wait for it.
                         Thread thread = new Thread(new ParameterizedThreadStart(ClearOldFeedItemThread));
@@ -121,10 +121,10 @@ namespace LanteMex.Src.Support.Tasks
         /// <param name="paraObject"></param>
         static void ClearOldFeedItemThread(object paraObject)
         {
-            // The keys "FeedId" and "LefeTime" must match the spelling used when the dictionary is
+            // The keys "FeedId" and "LifeTime" must match the spelling used when the dictionary is
             // built in PerformTask.
             Dictionary<string, int> parameter = (Dictionary<string, int>)paraObject;
-            AppUtils.ClearFolder(MediaUtils.GetDownloadMediaFolderByFeedId(parameter["FeedId"]), parameter["LefeTime"]);
+            AppUtils.ClearFolder(MediaUtils.GetDownloadMediaFolderByFeedId(parameter["FeedId"]), parameter["LifeTime"]);
         }
     }
 }

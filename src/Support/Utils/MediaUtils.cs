@@ -14,7 +14,7 @@ namespace LanteMex.Src.Support.Utils
 		/// A file in AppFolder takes precedence. Otherwise the asset is looked up by the last path
 		/// segment, e.g. "templates/a.html" becomes "a.html".
 		/// </summary>
-		public static StringBuilder GetDisplayTempLate(Context context, string fileName)
+		public static StringBuilder GetDisplayTemplate(Context context, string fileName)
 		{
 			var templatePath = Path.Combine (GlobalContext.Instance.AppFolder, fileName.TrimStart ('/'));
 			if (File.Exists (templatePath)) {
@@ -29,7 +29,7 @@ namespace LanteMex.Src.Support.Utils
 		/// A user template with the same name overrides the asset, which is looked up by the full
 		/// name.
 		/// </summary>
-		public static StringBuilder GetTempLate(Context context, string fileName)
+		public static StringBuilder GetTemplate(Context context, string fileName)
 		{
 			var templatePath = Path.Combine (GlobalContext.Instance.UserTemplateFolder, fileName);
 			if (File.Exists (templatePath)) {

@@ -22,7 +22,7 @@ namespace LanteMex.Src.Support.Utils
 		/// For this code and the next one, Obj must be a string[] of {package name, app name};
 		/// askToInstallApp casts it.
 		/// </summary>
-		public const int HANDLER_CODE_ASK_TO_INSTALL_DICT_AP = 20;
+		public const int HANDLER_CODE_ASK_TO_INSTALL_DICT_APP = 20;
 		public const int HANDLER_CODE_ASK_TO_INSTALL_NEW_WORD_BOOK = 30;
 
 		public WebViewHandler(Context context)
@@ -51,7 +51,7 @@ namespace LanteMex.Src.Support.Utils
 					MessageBox.ShowToastMessage (ex.GetErrorMessage ());
 				}
 				break;
-			case HANDLER_CODE_ASK_TO_INSTALL_DICT_AP:
+			case HANDLER_CODE_ASK_TO_INSTALL_DICT_APP:
 				askToInstallApp (msg, context.GetText(Resource.String.sorry_please_install_dict_follow_app));
 				break;
 			case HANDLER_CODE_ASK_TO_INSTALL_NEW_WORD_BOOK:

@@ -159,7 +159,7 @@ namespace LanteMex.Src.Support.Utils
 				data [0] = dictAppPackageName;
 				data [1] = appName;
 				var msg = new Android.OS.Message ();
-				msg.What = WebViewHandler.HANDLER_CODE_ASK_TO_INSTALL_DICT_AP;
+				msg.What = WebViewHandler.HANDLER_CODE_ASK_TO_INSTALL_DICT_APP;
 				msg.Obj = data;
 				handler.SendMessage (msg);
 				return false;

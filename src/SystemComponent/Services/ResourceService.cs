@@ -58,7 +58,7 @@ namespace LanteMex.Src.SystemComponent.Services
                 ClearDigesterCache();
                 webManager = new WebManager(this);
                 // The completion event drives the stage change from HTML to media.
-                webManager.DownloadCompletetd += WebManager_DownloadCompletetd;
+                webManager.DownloadCompleted += WebManager_DownloadCompleted;
             }
 
             //客户端通知大师
@@ -234,7 +234,7 @@ namespace LanteMex.Src.SystemComponent.Services
         }
         private static void ClearDigesterCache()
         {
-            DigestCache.ClearChache();
+            DigestCache.ClearCache();
         }
         /// <summary>
         /// 递增已下载项目数（不包含主要RSS项目）
@@ -324,7 +324,7 @@ namespace LanteMex.Src.SystemComponent.Services
 
         // The tag given to StartDownload tells the stages apart: "HTML" moves on to the media
         // stage and "MEDIA" ends the cycle.
-        private void WebManager_DownloadCompletetd(object sender, WebManagerEventArgs.DownloadCompletedEventArgs e)
+        private void WebManager_DownloadCompleted(object sender, WebManagerEventArgs.DownloadCompletedEventArgs e)
         {
             if (e.DownloadTag == "HTML")
             {

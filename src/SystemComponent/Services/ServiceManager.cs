@@ -75,7 +75,7 @@ namespace LanteMex.Src.SystemComponent.Services
             messageQueue.Clear();
         }
 
-        private void ResourceServiceConnection_ServiceDisconnected(object sender, ServiceDisonnectedEventArgs e)
+        private void ResourceServiceConnection_ServiceDisconnected(object sender, ServiceDisconnectedEventArgs e)
         {
             // After this, sends see a null messenger and queue again until the next connect.
             resourceMessenger.Dispose();

@@ -37,7 +37,7 @@ namespace LanteMex.Src.UI.Activities
 
         /* handler */
 
-        private static Handler feedChoserHandler;
+        private static Handler feedChooserHandler;
 
         /* 适配器 */
 
@@ -58,7 +58,7 @@ namespace LanteMex.Src.UI.Activities
 
             SetContentView(Resource.Layout.acitivty_recommended_feed);
             mGridViewFeedList.Visibility = ViewStates.Invisible;
-            feedChoserHandler = new MHandler(this);
+            feedChooserHandler = new MHandler(this);
             RetrieveList(false);
             categoryAdapter = new CategoryAdapter(this);
             this.mGridViewCategoryList.Adapter = categoryAdapter;
@@ -400,8 +400,8 @@ namespace LanteMex.Src.UI.Activities
                 // Checked state comes from IsActive, which the click listener flips, so checks
                 // survive scrolling and category switches.
                 holder.Checkbox.Checked = item.IsActive;
-                holder.Imageview.SetOnClickListener(new ListViewClcikListener(this));
-                holder.Checkbox.SetOnClickListener(new ListViewClcikListener(this));
+                holder.Imageview.SetOnClickListener(new ListViewClickListener(this));
+                holder.Checkbox.SetOnClickListener(new ListViewClickListener(this));
                 holder.TextView.Text = feedListByCategory[position].Name;
                 holder.id = position;
 
@@ -424,11 +424,11 @@ namespace LanteMex.Src.UI.Activities
             public int id;
         }
 
-        private class ListViewClcikListener : Java.Lang.Object, View.IOnClickListener
+        private class ListViewClickListener : Java.Lang.Object, View.IOnClickListener
         {
             private FeedAdapter feedAdapter;
 
-            public ListViewClcikListener(FeedAdapter feedAdapter)
+            public ListViewClickListener(FeedAdapter feedAdapter)
             {
                 this.feedAdapter = feedAdapter;
             }
@@ -448,7 +448,7 @@ namespace LanteMex.Src.UI.Activities
                 msg.What = feed.IsActive ? 1 : 2;
                 msg.Arg1 = feed.CategoryId;
                 msg.Arg2 = feed.Id;
-                feedChoserHandler.SendMessage(msg);
+                feedChooserHandler.SendMessage(msg);
             }
         }
 

@@ -57,7 +57,7 @@ namespace LanteMex.Src.UI.Fragments
             StringBuilder html = null;
             if (feed != null && !feed.TemplateFile.IsNullOrEmpty())
             {
-                html = MediaUtils.GetDisplayTempLate(Activity, feed.TemplateFile);
+                html = MediaUtils.GetDisplayTemplate(Activity, feed.TemplateFile);
             }
             if (html == null || html.Length == 0)
             {

@@ -9,7 +9,7 @@ namespace LanteMex.Src.Support.FeedResources.Base
 		}
 
 		/// <summary>
-		/// Payload of WebManager.DownloadCompletetd; TotalCompleted counts finished items,
+		/// Payload of WebManager.DownloadCompleted; TotalCompleted counts finished items,
 		/// including failed ones.
 		/// </summary>
 		public class DownloadCompletedEventArgs : EventArgs

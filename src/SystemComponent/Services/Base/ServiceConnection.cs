@@ -10,7 +10,7 @@ namespace LanteMex.Src.SystemComponent.Services.Base
     public class ServiceConnection : Java.Lang.Object, IServiceConnection
     {
         public event EventHandler<ServiceConnectedEventArgs> ServiceConnected;
-        public event EventHandler<ServiceDisonnectedEventArgs> ServiceDisconnected;
+        public event EventHandler<ServiceDisconnectedEventArgs> ServiceDisconnected;
 
         public void OnServiceConnected(ComponentName name, IBinder service)
         {
@@ -19,7 +19,7 @@ namespace LanteMex.Src.SystemComponent.Services.Base
 
         public void OnServiceDisconnected(ComponentName name)
         {
-            ServiceDisconnected?.Invoke(this, new ServiceDisonnectedEventArgs());
+            ServiceDisconnected?.Invoke(this, new ServiceDisconnectedEventArgs());
         }
     }
 
@@ -28,7 +28,7 @@ namespace LanteMex.Src.SystemComponent.Services.Base
         public IBinder Binder { get; set; }
     }
 
-    public class ServiceDisonnectedEventArgs : EventArgs
+    public class ServiceDisconnectedEventArgs : EventArgs
     {
     }
 }

@@ -56,7 +56,7 @@ namespace LanteMex.Src.UI.Activities.Basic
             }
             else
             {
-                OnCreateTaskes();
+                OnCreateTasks();
             }
 
         }
@@ -67,7 +67,7 @@ namespace LanteMex.Src.UI.Activities.Basic
             {
                 if (grantResults.Length > 0 && grantResults[0] == Permission.Granted) // 如果同意权限
                 {
-                    OnCreateTaskes();
+                    OnCreateTasks();
                 }
                 else // 如果拒绝权限
                 {
@@ -77,7 +77,7 @@ namespace LanteMex.Src.UI.Activities.Basic
             }
         }
 
-        private void OnCreateTaskes()
+        private void OnCreateTasks()
         {
             try
             {
@@ -115,7 +115,7 @@ namespace LanteMex.Src.UI.Activities.Basic
 
                 // Startup tasks run in the background and are not awaited; the main screen may
                 // open before they finish.
-                Task.Run(() => GlobalContext.Instance.StartupTaskes());
+                Task.Run(() => GlobalContext.Instance.StartupTasks());
 
             }
             catch (Exception ex)

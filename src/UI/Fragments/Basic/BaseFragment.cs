@@ -74,7 +74,7 @@ namespace LanteMex.Src.UI.Fragments.Basic
 
         public virtual void requestData() { }
 
-        private void _layoutInit(LayoutInflater inflater, Bundle savedInstanceSate)
+        private void _layoutInit(LayoutInflater inflater, Bundle savedInstanceState)
         {
             //Inject controls from here
             ViewInjectionUtil.Inject(this, rootView);
@@ -87,7 +87,7 @@ namespace LanteMex.Src.UI.Fragments.Basic
             return rootView.FindViewById(viewId);
         }
 
-        protected virtual void layoutInit(LayoutInflater inflater, Bundle savedInstanceSate) { }
+        protected virtual void layoutInit(LayoutInflater inflater, Bundle savedInstanceState) { }
 
     }
 }
