@@ -98,8 +98,8 @@ namespace LanteMex.Src.Support.FeedResources
             while (totalCompleted < count)
             {
                 totalThreadCompleted = 0;
-                // ThreadCount is how many completions the batch waits for.
-                int ThreadCount = 0;
+                // threadCount is how many completions the batch waits for.
+                int threadCount = 0;
                 for (int j = 0; j < MAXIMUM_DOWNLOAD_THREAD; j++)
                 {
                     // The flag stays set until the last batch is done, so Load refuses a second
@@ -110,7 +110,7 @@ namespace LanteMex.Src.Support.FeedResources
                         t.Start(dbFeeds[i]);
                         i++;
                     }
-                    ThreadCount++;
+                    threadCount++;
                     if (i >= count)
                     {
                         break;
@@ -119,7 +119,7 @@ namespace LanteMex.Src.Support.FeedResources
                 do
                 {
                     //等待当前线程完成
-                } while (totalThreadCompleted < ThreadCount);
+                } while (totalThreadCompleted < threadCount);
             }
             resourceInterface.OnRssLoadComplete(noError);
             SetIsLoading(false);
@@ -135,16 +135,16 @@ namespace LanteMex.Src.Support.FeedResources
             {
                 Uri feedUri = new Uri(feed.Url);
                 //远程RSS对象
-                LanteMex.Core.IFeed RssFeed = Factory.CreateFeed(feedUri);
-                if (RssFeed != null)
+                LanteMex.Core.IFeed rssFeed = Factory.CreateFeed(feedUri);
+                if (rssFeed != null)
                 {
                     // Several threads of a batch add to this list at once.
                     lock (rssFeeds)
                     {
-                        rssFeeds.Add(RssFeed);
+                        rssFeeds.Add(rssFeed);
                     }
-                    List<BaseFeedItem> items = RssFeed.Items;
-                    string iconUrl = RssFeed.FeedIconUri;
+                    List<BaseFeedItem> items = rssFeed.Items;
+                    string iconUrl = rssFeed.FeedIconUri;
                     // Only http(s) icon URLs are passed on; relative or other-scheme icons become
                     // null.
                     if (!iconUrl.IsNullOrEmpty() && !iconUrl.ToLower().StartsWith("http") && !iconUrl.ToLower().StartsWith("https"))

@@ -253,8 +253,7 @@ namespace LanteMex.Src.Support.FeedResources
                 url = fc.Link;
                 if (!found)
                 {
-                    var document = new WebPageDigestEngine(context);
-                    result = document.Digest(fc);
+                    result = new WebPageDigestEngine(context).Digest(fc);
                 }
                 // Points queued thumbnail items of the same article at the image found in the
                 // page, so the thumbnail download fetches that image.

@@ -389,14 +389,12 @@ namespace LanteMex.Src.SystemComponent.Services
             var query = DatabaseHelper.OpenConnection();
             try
             {
-                Feed feed = null;
                 var newContent = new List<FeedContent>();
 
-                bool isFirstLoad = false;
-                feed = query.Get<Feed>(feedId);
+                Feed feed = query.Get<Feed>(feedId);
                 // Counts digester links for this feed; the result only matters when the feed has
                 // SmartDigest set.
-                isFirstLoad = query.Table<FeedAndDigester>().Count(t => t.FeedId == feedId) > 0;
+                bool hasDigesters = query.Table<FeedAndDigester>().Count(t => t.FeedId == feedId) > 0;
 
                 // The lookup happens before this check, so a missing feed ends here without a
                 // FeedLoaded message.
@@ -492,11 +490,11 @@ namespace LanteMex.Src.SystemComponent.Services
                             feedContent.PublishDate = item.DatePublished;
                             feedContent.Link = link;
 
-                            // && binds tighter than ||, so the first clause is (!isFirstLoad &&
+                            // && binds tighter than ||, so the first clause is (!hasDigesters &&
                             // !feed.SmartDigest). Any one of the four clauses makes the feed's own
                             // description the article HTML, and the item is then left out of the
                             // HTML download queue.
-                            if (!isFirstLoad && !feed.SmartDigest ||  //Enforce to web digest
+                            if (!hasDigesters && !feed.SmartDigest ||  //Enforce to web digest
                                 feedContent.MediaIsVideo || feedContent.MediaIsAudio || //Enforce to web digest if media content is video or audio
                                 link.Length == 0 || //Set html downloaded to true if the link does not exist
                                (!link.ToLower().StartsWith("http://") && !link.ToLower().StartsWith("https://"))) //Set html downloaded to true if the link is not pointing to an http or https resource
@@ -690,24 +688,24 @@ namespace LanteMex.Src.SystemComponent.Services
                 switch (type)
                 {
                     case QueueItem.QueueItemTypes.Html:
-                        DigestResult res = (DigestResult)download;
-                        if (res.Success)
+                        DigestResult digestResult = (DigestResult)download;
+                        if (digestResult.Success)
                         {
                             feedContent = query.Get<FeedContent>(itemId);
                             // A lead image found by the digest replaces any feed-supplied
                             // thumbnail and queues it for download again.
-                            if (!res.ImageUrl.IsNullOrEmpty())
+                            if (!digestResult.ImageUrl.IsNullOrEmpty())
                             {
-                                feedContent.ThumbnailUrl = res.ImageUrl;
+                                feedContent.ThumbnailUrl = digestResult.ImageUrl;
                                 feedContent.IsThumbnailDownloaded = false;
                             }
-                            MediaUtils.SetFeedContentHtml(feedContent, res.Content.ToString());
-                            if (res.ImageDescription != null)
+                            MediaUtils.SetFeedContentHtml(feedContent, digestResult.Content.ToString());
+                            if (digestResult.ImageDescription != null)
                             {
-                                feedContent.ThumbnailDescription = res.ImageDescription.ToString();
+                                feedContent.ThumbnailDescription = digestResult.ImageDescription.ToString();
                             }
                             feedContent.IsHtmlDownloaded = true;
-                            res = null;
+                            digestResult = null;
                             query.Update(feedContent);
                         }
 
@@ -725,51 +723,51 @@ namespace LanteMex.Src.SystemComponent.Services
                         feedContent.IsImageDownloaded = true;
                         query.Update(feedContent);
 
-                        Bundle bundle2 = new Bundle();
-                        bundle2.PutInt(ExtraKeys.ItemId.ToString(), itemId);
-                        SendMsgToAll(MessageCodes.ThumbLoaded, bundle2);
+                        Bundle imageBundle = new Bundle();
+                        imageBundle.PutInt(ExtraKeys.ItemId.ToString(), itemId);
+                        SendMsgToAll(MessageCodes.ThumbLoaded, imageBundle);
                         break;
                     case QueueItem.QueueItemTypes.Thumbnail:
                         feedContent = query.Get<FeedContent>(itemId);
-                        MediaDownloadResult res1 = (MediaDownloadResult)download;
+                        MediaDownloadResult thumbnailResult = (MediaDownloadResult)download;
                         // An empty local path means the download produced no file. The row keeps
                         // its "not downloaded" flag and no message is sent.
-                        if (!res1.MediaLocalUrl.IsNullOrEmpty())
+                        if (!thumbnailResult.MediaLocalUrl.IsNullOrEmpty())
                         {
-                            feedContent.LocalThumbnailUrl = res1.MediaLocalUrl.ToString();
-                            feedContent.ThumbnailSize = res1.MediaSize.IfNull(0);
+                            feedContent.LocalThumbnailUrl = thumbnailResult.MediaLocalUrl.ToString();
+                            feedContent.ThumbnailSize = thumbnailResult.MediaSize.IfNull(0);
                             feedContent.IsThumbnailDownloaded = true;
                             query.Update(feedContent);
 
-                            Bundle bundle3 = new Bundle();
-                            bundle3.PutInt(ExtraKeys.ItemId.ToString(), itemId);
-                            SendMsgToAll(MessageCodes.ThumbLoaded, bundle3);
-                            res1 = null;
+                            Bundle thumbnailBundle = new Bundle();
+                            thumbnailBundle.PutInt(ExtraKeys.ItemId.ToString(), itemId);
+                            SendMsgToAll(MessageCodes.ThumbLoaded, thumbnailBundle);
+                            thumbnailResult = null;
                         }
                         break;
                     case QueueItem.QueueItemTypes.MediaContent:
                         feedContent = query.Get<FeedContent>(itemId);
-                        MediaDownloadResult res2 = (MediaDownloadResult)download;
-                        if (!res2.MediaLocalUrl.IsNullOrEmpty())
+                        MediaDownloadResult mediaResult = (MediaDownloadResult)download;
+                        if (!mediaResult.MediaLocalUrl.IsNullOrEmpty())
                         {
-                            feedContent.LocalMediaContentUrl = res2.MediaLocalUrl.ToString();
-                            feedContent.MediaContentSize = res2.MediaSize.IfNull(0);
+                            feedContent.LocalMediaContentUrl = mediaResult.MediaLocalUrl.ToString();
+                            feedContent.MediaContentSize = mediaResult.MediaSize.IfNull(0);
                             feedContent.IsMediaContentDownloaded = true;
 
                             // For any attachment that is not video or audio, the local file also
                             // serves as the thumbnail.
                             if (!feedContent.MediaIsVideo && !feedContent.MediaIsAudio)
                             {
-                                feedContent.LocalThumbnailUrl = res2.MediaLocalUrl.ToString();
-                                feedContent.ThumbnailSize = res2.MediaSize.IfNull(0);
+                                feedContent.LocalThumbnailUrl = mediaResult.MediaLocalUrl.ToString();
+                                feedContent.ThumbnailSize = mediaResult.MediaSize.IfNull(0);
                                 feedContent.IsThumbnailDownloaded = true;
                             }
                             query.Update(feedContent);
 
-                            Bundle bundle3 = new Bundle();
-                            bundle3.PutInt(ExtraKeys.ItemId.ToString(), itemId);
-                            SendMsgToAll(MessageCodes.MediaLoaded, bundle3);
-                            res2 = null;
+                            Bundle mediaBundle = new Bundle();
+                            mediaBundle.PutInt(ExtraKeys.ItemId.ToString(), itemId);
+                            SendMsgToAll(MessageCodes.MediaLoaded, mediaBundle);
+                            mediaResult = null;
                         }
                         break;
 
@@ -781,9 +779,9 @@ namespace LanteMex.Src.SystemComponent.Services
                         feed.Icon = iconUrl;
                         feed.IsIconDownloaded = true;
                         query.Update(feed);
-                        Bundle bundle4 = new Bundle();
-                        bundle4.PutInt(ExtraKeys.ItemId.ToString(), itemId);
-                        SendMsgToAll(MessageCodes.ThumbLoaded, bundle4);
+                        Bundle iconBundle = new Bundle();
+                        iconBundle.PutInt(ExtraKeys.ItemId.ToString(), itemId);
+                        SendMsgToAll(MessageCodes.ThumbLoaded, iconBundle);
                         iconUrl = null;
                         break;
                 }
@@ -903,9 +901,9 @@ namespace LanteMex.Src.SystemComponent.Services
 
             public override void HandleMessage(Message msg)
             {
-                // Enum.ToObject accepts any integer, so unknown codes reach default and go to the
-                // base handler.
-                switch ((MessageCodes)Enum.ToObject(typeof(MessageCodes), msg.What))
+                // The cast accepts any integer, so unknown codes reach default and go to the base
+                // handler.
+                switch ((MessageCodes)msg.What)
                 {
                     case MessageCodes.RegisterClient:
                         // Reply messengers are kept in arrival order. SendMsgToAll and
