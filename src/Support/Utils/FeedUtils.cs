@@ -31,8 +31,8 @@ namespace LanteMex.Src.Support.Utils
 		/// </summary>
 		public static CallResult AddFeedsForFirstLaunch()
 		{
-			var categories = new List<FeedCategory> ();
-			var feedList = new List<List<Feed>>();
+			List<FeedCategory> categories;
+			List<List<Feed>> feedList;
 			var result = ReadAssetFeedJson (out categories, out feedList);
 			if (!result.Success) {
 				return result;
@@ -128,9 +128,7 @@ namespace LanteMex.Src.Support.Utils
 			categoryList = new List<FeedCategory> ();
 			feedList = new List<List<Feed>> ();
 			var result = new CallResult ();
-			var json = new StringBuilder();
-
-			json = AppUtils.ReadAssetFile (GlobalContext.Instance, "feeds.json");
+			var json = AppUtils.ReadAssetFile (GlobalContext.Instance, "feeds.json");
 
 			// An empty read is treated as a missing asset.
 			if (json.Length == 0) {
@@ -141,26 +139,26 @@ namespace LanteMex.Src.Support.Utils
 
 			try{
 				var ja = JArray.Parse (json.ToString ());
-				var feedId = 0;
+				var categoryId = 0;
 				for (int i = 0, len = ja.Count; i < len; i++) {
 					var jt = ja [i];
 					var feedCategory = new FeedCategory () { 
-						Id  = feedId,
+						Id  = categoryId,
 						Name = jt ["title"].Value<string>(),
 						Icon = jt ["icon"].Value<string>()
 					};
 					var ja2 = jt["feeds"] as JArray;
                     var feeds = new List<Feed>();
 
-					var indexN = 0;
+					var feedIndex = 0;
 					for (int j = 0, len1 = ja2.Count; j < len1; j++) {
 						var jt2 = ja2 [j];
 						var url = jt2 ["url"].Value<string>();
 						if (!FeedExists (url)) {
                             var f = new Feed
                             {
-                                Id = indexN,
-                                CategoryId = feedId,
+                                Id = feedIndex,
+                                CategoryId = categoryId,
                                 Name = jt2["title"].Value<string>(),
                                 Url = url
                             };
@@ -181,14 +179,14 @@ namespace LanteMex.Src.Support.Utils
                             
 							f.IsActive = false;
 							feeds.Add (f); 
-							indexN++;
+							feedIndex++;
 						}
 					}
 					if (feeds.Count > 0) {
 
 						categoryList.Add (feedCategory);
 						feedList.Add (feeds);
-						feedId++;
+						categoryId++;
 					}
 				}
 			} catch (Exception ex) {

@@ -22,11 +22,8 @@ namespace LanteMex.Src.UI.Activities
     [Activity(Label = "RecommendedFeedActivity", Theme = "@style/AppTheme.Main")]
     public class RecommendedFeedActivity : BaseActivity
     {
-        /// <summary>
-        /// new hides members of the same name on BaseActivity.
-        /// </summary>
-        private new const int THUMBNAIL_WIDTH_PX = 216;
-        private new const int THUMBNAIL_HEIGHT_PX = 121;
+        private const int THUMBNAIL_WIDTH_PX = 216;
+        private const int THUMBNAIL_HEIGHT_PX = 121;
 
         /* 已选中列表 */
 
@@ -58,7 +55,7 @@ namespace LanteMex.Src.UI.Activities
 
             SetContentView(Resource.Layout.acitivty_recommended_feed);
             mGridViewFeedList.Visibility = ViewStates.Invisible;
-            feedChooserHandler = new MHandler(this);
+            feedChooserHandler = new FeedChooserHandler(this);
             RetrieveList(false);
             categoryAdapter = new CategoryAdapter(this);
             this.mGridViewCategoryList.Adapter = categoryAdapter;
@@ -89,7 +86,7 @@ namespace LanteMex.Src.UI.Activities
                         feed.LastUpdate = DateTime.Now;
                         feed.ArticleLifeTime = 2;
                         feed.DownloadLimit = 10;
-                        feed.ListMode = 1;
+                        feed.ListMode = (int)ArticleListStatus.Excerpt;
                         // Id -1 marks the feed as new for AddOrReplace.
                         feed.Id = -1;
                         // categoryList is indexed by the feed's CategoryId here, so the bundled
@@ -184,8 +181,7 @@ namespace LanteMex.Src.UI.Activities
 
         public void ReturnResult()
         {
-            var rs = new Intent();
-            SetResult(Result.Ok, rs);
+            SetResult(Result.Ok, new Intent());
         }
 
         /// <summary>
@@ -214,12 +210,12 @@ namespace LanteMex.Src.UI.Activities
 
         public bool FeedExists(string url)
         {
-            var rs = DatabaseHelper.OpenConnection();
+            var conn = DatabaseHelper.OpenConnection();
             try
             {
                 // Only the stored Url is compared, so a feed that differs only in name still
                 // counts as present.
-                return rs.Table<Feed>().Count(x => x.Url == url) > 0;
+                return conn.Table<Feed>().Count(x => x.Url == url) > 0;
             }
             catch (System.Exception ex)
             {
@@ -240,11 +236,11 @@ namespace LanteMex.Src.UI.Activities
         /// removes it. Arg1 is the CategoryId and Arg2 the feed Id, both used as indexes into
         /// feedList, so a feed's Id must equal its position within its category.
         /// </summary>
-        private class MHandler : Handler
+        private class FeedChooserHandler : Handler
         {
             private RecommendedFeedActivity activity;
 
-            public MHandler(RecommendedFeedActivity activity)
+            public FeedChooserHandler(RecommendedFeedActivity activity)
             {
                 this.activity = activity;
             }
@@ -253,9 +249,7 @@ namespace LanteMex.Src.UI.Activities
             {
                 try
                 {
-                    var arg1 = msg.What;
-
-                    switch (arg1)
+                    switch (msg.What)
                     {
                         case 1:
                             var feed = feedList[msg.Arg1][msg.Arg2];

@@ -170,9 +170,7 @@ namespace LanteMex.Src.UI.Activities.FeedUI
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            var id = item.ItemId;
-
-            switch (id)
+            switch (item.ItemId)
             {
                 case Resource.Id.menuitem_save:
                     SaveData();

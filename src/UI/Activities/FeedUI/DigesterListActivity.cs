@@ -135,7 +135,7 @@ namespace LanteMex.Src.UI.Activities.FeedUI
             AdapterView.AdapterContextMenuInfo menuInfo = (AdapterView.AdapterContextMenuInfo)menuItem.MenuInfo;
             // Both values are read before the dialog opens, so the OK handler deletes by digester
             // id rather than by a row position that may have moved.
-            int positionId = list[menuInfo.Position].Id;
+            int digesterId = list[menuInfo.Position].Id;
             bool isSystemDigester = (list[menuInfo.Position].DigesterType == WebPageDigester.DigesterTypes.System);
 
             switch (menuItem.ItemId)
@@ -158,8 +158,8 @@ namespace LanteMex.Src.UI.Activities.FeedUI
                         try
                         {
                             //Delete and refresh list
-                            conn.Execute("DELETE FROM FeedAndDigesters WHERE WebPageDigesterId=?", positionId);
-                            conn.Execute("DELETE FROM WebPageDigesters WHERE Id=?", positionId);
+                            conn.Execute("DELETE FROM FeedAndDigesters WHERE WebPageDigesterId=?", digesterId);
+                            conn.Execute("DELETE FROM WebPageDigesters WHERE Id=?", digesterId);
                             // The list is reloaded from the database rather than having one
                             // element removed. If the reload fails, the list still holds the
                             // deleted row.

@@ -42,7 +42,7 @@ namespace LanteMex.Src.UI.Activities.FeedUI
         /// on these digester objects in memory and are written out as FeedAndDigester rows.
         /// </summary>
         private static List<WebPageDigester> list = new List<WebPageDigester>();
-        private int itemId;
+        private int feedId;
         private DigesterAdapter listAdapter;
         [InjectView(Android.Resource.Id.List)] private TouchListView listView;
 
@@ -63,9 +63,6 @@ namespace LanteMex.Src.UI.Activities.FeedUI
             /// </summary>
             public void drop(int from, int to)
             {
-                // The return value is discarded.
-                activity.listAdapter.GetItemId(from);
-
                 list[from].Sequence = to;
                 if (to > from)
                 {
@@ -101,7 +98,7 @@ namespace LanteMex.Src.UI.Activities.FeedUI
             try
             {
                 // -1 when the extra is missing. The queries and the save then use FeedId -1.
-                this.itemId = Intent.GetIntExtra(ResourceService.ExtraKeys.ItemId.ToString(), -1);
+                this.feedId = Intent.GetIntExtra(ResourceService.ExtraKeys.ItemId.ToString(), -1);
 
                 InitDigesterSelector();
             }
@@ -129,7 +126,7 @@ namespace LanteMex.Src.UI.Activities.FeedUI
                     if (item.Selected)
                     {
                         FeedAndDigester data = new FeedAndDigester();
-                        data.FeedId = itemId;
+                        data.FeedId = feedId;
                         data.WebPageDigesterId = item.Id;
                         // The stored Sequence is the list index. Because selected items sort
                         // first, the saved values run 0..n-1 in display order.
@@ -138,7 +135,7 @@ namespace LanteMex.Src.UI.Activities.FeedUI
                     }
                 }
 
-                conn.Execute("DELETE FROM FeedAndDigesters WHERE FeedId = ?", itemId);
+                conn.Execute("DELETE FROM FeedAndDigesters WHERE FeedId = ?", feedId);
                 conn.InsertAll(saveList, true);
 
                 conn.Commit();
@@ -172,7 +169,7 @@ namespace LanteMex.Src.UI.Activities.FeedUI
                 list = conn.Table<WebPageDigester>().ToList();
                 // The order of itemList is not fixed by this query, yet its index becomes the
                 // starting Sequence. The stored Sequence is not used here.
-                itemList = conn.Table<FeedAndDigester>().Where(t => (t.FeedId == itemId)).ToList();
+                itemList = conn.Table<FeedAndDigester>().Where(t => (t.FeedId == feedId)).ToList();
             }
             catch (Exception ex)
             {
@@ -186,18 +183,18 @@ namespace LanteMex.Src.UI.Activities.FeedUI
 
             foreach (var item in list)
             {
-                bool flg = false;
+                bool mapped = false;
                 for (int i = 0; i < itemList.Count; i++)
                 {
                     if (itemList[i].WebPageDigesterId == item.Id)
                     {
                         item.Sequence = i;
                         item.Selected = true;
-                        flg = true;
+                        mapped = true;
                         break;
                     }
                 }
-                if (flg == false)
+                if (!mapped)
                 {
                     // 999 pushes unmapped digesters after the mapped ones. This only works while a
                     // feed has fewer than 999 mappings.

@@ -156,8 +156,7 @@ namespace LanteMex.Src.UI.Activities.FeedUI
 
         public override bool OnOptionsItemSelected(IMenuItem item)
         {
-            int id = item.ItemId;
-            switch (id)
+            switch (item.ItemId)
             {
 
                 case Resource.Id.action_save_feed_detail:

@@ -17,8 +17,6 @@ namespace LanteMex.Src.UI.Activities.Settings
             base.OnCreate(savedInstanceState);
 
             SetContentView(Resource.Layout.acitivty_settings);
-            // This instance is overwritten by both branches below.
-            fragment = new SettingsFragment();
 
             // The fragment is added only on a first start; after a restore the FragmentManager has
             // already brought it back, and a second add would stack two copies.
