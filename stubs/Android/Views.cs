@@ -184,10 +184,6 @@ namespace Android.Views
                 Height = height;
             }
 
-            public LayoutParams(LayoutParams source) : this(source.Width, source.Height)
-            {
-            }
-
             public int Width { get; set; }
 
             public int Height { get; set; }
@@ -338,7 +334,8 @@ namespace Android.Views
     [Flags]
     public enum GravityFlags
     {
-        Top = 48
+        Top = 48,
+        Bottom = 80
     }
 
     public interface IWindowManager : IJavaObject

@@ -38,26 +38,26 @@ namespace LanteMex.Src.Support.Utils
 		/// </summary>
 		public static int[] themeColorArr = new int[]
 		{
-				2131427517,
-				2131427438,
-				2131427452,
-				2131427466,
-				2131427480,
-				2131427494,
-				2131427508,
-				2131427523,
-				2131427537,
-				2131427551,
-				2131427565,
-				2131427579,
-				2131427593,
-				2131427607,
-				2131427621,
-				2131427635,
-				2131427649,
-				2131427663,
-				2131427673,
-				2131427685
+				Resource.Color.md_steel_blue,
+				Resource.Color.md_red_500,
+				Resource.Color.md_pink_500,
+				Resource.Color.md_purple_500,
+				Resource.Color.md_deep_purple_500,
+				Resource.Color.md_indigo_500,
+				Resource.Color.md_blue_500,
+				Resource.Color.md_light_blue_500,
+				Resource.Color.md_cyan_500,
+				Resource.Color.md_teal_500,
+				Resource.Color.md_green_500,
+				Resource.Color.md_light_green_500,
+				Resource.Color.md_lime_500,
+				Resource.Color.md_yellow_500,
+				Resource.Color.md_amber_500,
+				Resource.Color.md_orange_500,
+				Resource.Color.md_deep_orange_500,
+				Resource.Color.md_brown_500,
+				Resource.Color.md_grey_500,
+				Resource.Color.md_blue_grey_500
 		};
 	}
 }

@@ -63,9 +63,8 @@ namespace LanteMex.Src.Support.Utils
 					selectedText = selectedText.Substring (0, selectedText.Length - 2);
 				}
 				var screenHeightPixels = AppUtils.GetWindowsManager().DefaultDisplay.Height;
-				// 80 is GravityFlags.Bottom. A selection in the lower half of the screen moves the
-				// window to the top instead.
-				var gravity = 80;
+				// A selection in the lower half of the screen moves the window to the top instead.
+				var gravity = (int)GravityFlags.Bottom;
 
 				if (y.IfNullOrEmpty (0) > screenHeightPixels/2) {
 					gravity = (int)GravityFlags.Top;

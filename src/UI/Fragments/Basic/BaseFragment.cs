@@ -47,10 +47,9 @@ namespace LanteMex.Src.UI.Fragments.Basic
             // view.
             if (InflateContentView > 0)
             {
-                // Inflated with no parent, so explicit match_parent layout parameters (-1, -1) are
-                // set next.
+                // Inflated with no parent, so explicit match_parent layout parameters are set next.
                 rootView = (ViewGroup)inflater.Inflate(InflateContentView, null);
-                rootView.LayoutParameters = new ViewGroup.LayoutParams(new ViewGroup.LayoutParams(-1, -1));
+                rootView.LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
                 // View injection runs first, so fields bound from rootView are ready before
                 // layoutInit.
                 _layoutInit(inflater, savedInstanceState);
