@@ -68,7 +68,6 @@ namespace LanteMex.Src.Support.Diester
         public DigestResult Digest(string url)
         {
             var result = new DigestResult();
-            var sw = new StringBuilder();
             var content = new StringBuilder();
             var imageUrl = new StringBuilder();
             var imageDescription = new StringBuilder();
@@ -92,8 +91,7 @@ namespace LanteMex.Src.Support.Diester
                                 doc.Load(stream);
                                 break;
                             case WebPageDigester.DigestMethods.Regex:
-                                sw = new StringBuilder(new StreamReader(stream).ReadToEnd());
-                                doc.LoadHtml(sw.ToString());
+                                doc.LoadHtml(new StreamReader(stream).ReadToEnd());
                                 break;
                         }
                     }

@@ -239,17 +239,17 @@ namespace LanteMex.Src.SystemComponent.Services
         /// <summary>
         /// 递增已下载项目数（不包含主要RSS项目）
         /// </summary>
-        private void IncrementItemsToDownload()
+        private void IncrementItemsDownloaded()
         {
 
             itemsDownloaded++;
 
-            ReportItemsToDownload();
+            ReportDownloadProgress();
         }
         /// <summary>
         /// 报告下载进度
         /// </summary>
-        private void ReportItemsToDownload()
+        private void ReportDownloadProgress()
         {
             // Progress is sent only during a load cycle. Counts that arrive after completion are
             // not broadcast.
@@ -369,7 +369,7 @@ namespace LanteMex.Src.SystemComponent.Services
                     webManager.AddToQueue(item.MediaContentUrl, QueueItem.QueueItemTypes.MediaContent, item.FeedId, item.Id);
                 }
                 contentResources = null;
-                ReportItemsToDownload();
+                ReportDownloadProgress();
 
                 webManager.StartDownload("MEDIA");
             }
@@ -631,7 +631,7 @@ namespace LanteMex.Src.SystemComponent.Services
                     webManager.AddToQueue(item.Link, QueueItem.QueueItemTypes.Html, item.FeedId, item.Id);
                 }
                 feedHtmlList = null;
-                ReportItemsToDownload();
+                ReportDownloadProgress();
 
                 // The digest cache lives only for the HTML stage. It is cleared again in
                 // OnFullLoadComplete.
@@ -793,7 +793,7 @@ namespace LanteMex.Src.SystemComponent.Services
                 // progress.
                 if (!specific)
                 {
-                    IncrementItemsToDownload();
+                    IncrementItemsDownloaded();
                 }
 
                 // The cycle is also completed when the queue drains after an item, whether or not
