@@ -138,43 +138,43 @@ namespace LanteMex.Src.Support.Utils
 			}
 
 			try{
-				var ja = JArray.Parse (json.ToString ());
+				var categoryArray = JArray.Parse (json.ToString ());
 				var categoryId = 0;
-				for (int i = 0, len = ja.Count; i < len; i++) {
-					var jt = ja [i];
+				for (int i = 0, len = categoryArray.Count; i < len; i++) {
+					var categoryJson = categoryArray [i];
 					var feedCategory = new FeedCategory () { 
 						Id  = categoryId,
-						Name = jt ["title"].Value<string>(),
-						Icon = jt ["icon"].Value<string>()
+						Name = categoryJson ["title"].Value<string>(),
+						Icon = categoryJson ["icon"].Value<string>()
 					};
-					var ja2 = jt["feeds"] as JArray;
+					var feedArray = categoryJson["feeds"] as JArray;
                     var feeds = new List<Feed>();
 
 					var feedIndex = 0;
-					for (int j = 0, len1 = ja2.Count; j < len1; j++) {
-						var jt2 = ja2 [j];
-						var url = jt2 ["url"].Value<string>();
+					for (int j = 0, feedCount = feedArray.Count; j < feedCount; j++) {
+						var feedJson = feedArray [j];
+						var url = feedJson ["url"].Value<string>();
 						if (!FeedExists (url)) {
                             var f = new Feed
                             {
                                 Id = feedIndex,
                                 CategoryId = categoryId,
-                                Name = jt2["title"].Value<string>(),
+                                Name = feedJson["title"].Value<string>(),
                                 Url = url
                             };
-                            if (jt2["digesters"] != null)
+                            if (feedJson["digesters"] != null)
                             {
-                                f.Description = JsonConvert.SerializeObject(jt2["digesters"]);
+                                f.Description = JsonConvert.SerializeObject(feedJson["digesters"]);
                             }
 
-                            if (jt2["template"] != null)
+                            if (feedJson["template"] != null)
                             {
-                                f.TemplateFile = jt2["template"].Value<string>();
+                                f.TemplateFile = feedJson["template"].Value<string>();
                             }
 
-                            if (jt2["smartDigest"] != null)
+                            if (feedJson["smartDigest"] != null)
                             {
-                                f.SmartDigest = jt2["smartDigest"].Value<bool>();
+                                f.SmartDigest = feedJson["smartDigest"].Value<bool>();
                             }
                             
 							f.IsActive = false;
